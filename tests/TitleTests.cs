@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class TitleTests : Play {
+	[Fact]
+	public void LogoFadesInAndOutThenTitle(){
+		Assert.Contains("scene rogo", Boot());
+		Run("frames 100");
+		Assert.False(GameObject.Find("Fade").GetComponent<UnityEngine.UI.Image>().enabled);
+		string s = Run("frames 120");
+		Assert.DoesNotContain("scene title", s);
+		Assert.True(FadeChange.isFadeOut || GameObject.Find("Fade").GetComponent<UnityEngine.UI.Image>().color.a >= 0.8f);
+		Assert.Contains("scene title", Run("frames 20"));
+	}
+
+	[Fact]
+	public void TitleShowsCopyrightAndNewGameBlinksThenFileSelect(){
+		Boot();
+		string s = Run("frames 260", "show");
+		Assert.Contains("(C) TJ-ralvedor 2018-" + DateTime.Now.Year, s);
+		SpriteRenderer sr = GameObject.Find("Button_NewGame").GetComponent<SpriteRenderer>();
+		Run("click Button_NewGame");
+		Assert.Equal(0.5f, sr.color.r);
+		Assert.Contains("se_01", Run("show"));
+		Run("frames 5");
+		Assert.Equal(1.0f, sr.color.r);
+		s = Run("frames 110");
+		Assert.Contains("scene fsel", s);
+	}
+
+	[Fact]
+	public void SoundTestButtonLeadsToSoundTest(){
+		Boot();
+		Run("frames 260");
+		Assert.Contains("scene stest", Run("click Button_STest", "frames 110"));
+	}
+
+	[Fact]
+	public void PrivacyLinkOpensThePrivacyPage(){
+		Boot();
+		Run("frames 260");
+		Assert.Contains("open https://games.example/unity/privacy", Run("click PrivacyLink"));
+		Assert.DoesNotContain("open", Run("click Button_STest"));
+	}
+}
