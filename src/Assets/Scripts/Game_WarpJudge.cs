@@ -61,6 +61,7 @@ public class Game_WarpJudge : MonoBehaviour {
 		gamef = 0;
 		pausef = false;
 		iboxf = false;
+		talkf = false;
 		if (area == -1) {
 			for (int i = 0; i < 50; i++) nritemf[i] = false;
 			for (int i = 0; i < 16; i++) sitemf[i] = false;
