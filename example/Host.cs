@@ -72,8 +72,9 @@ public static class Host {
 		case "hold":
 		case "touch":
 			GameObject go = w.Length > 1 ? Target(w[1]) : null;
-			if(go == null){ Say("no " + (w.Length > 1 ? w[1] : "object")); break; }
-			Vector3 p = ScreenPoint(go);
+			if(go == null && w.Length > 1){ Say("no " + w[1]); break; }
+			// No name: the middle of the screen
+			Vector3 p = go == null ? new Vector3(Camera.pixelWidth / 2, Camera.pixelHeight / 2, 0) : ScreenPoint(go);
 			if(w[0] == "touch"){
 				Input.touches = new Touch[]{ new Touch { position = p } };
 				Steps(n);
@@ -105,7 +106,7 @@ public static class Host {
 			Show();
 			break;
 		default:
-			Say("commands: frames N, click NAME, hold NAME N, press BUTTON N, touch NAME N, show, quit");
+			Say("commands: frames N, click [NAME], hold NAME N, press BUTTON N, touch NAME N, show, quit");
 			break;
 		}
 		return Flush();
