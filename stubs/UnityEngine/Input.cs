@@ -23,7 +23,12 @@ namespace UnityEngine {
 			held.Clear(); axes.Clear(); now.Clear(); prev.Clear();
 			touchSupported = false; touches = new Touch[0];
 		}
-		internal static void BeginFrame(){ mouseNow = mouse; now = new HashSet<string>(held); }
+		// A touch is also the mouse, as Unity simulates it by default
+		internal static void BeginFrame(){
+			if(touches.Length > 0) mousePosition = touches[0].position;
+			mouseNow = mouse || touches.Length > 0;
+			now = new HashSet<string>(held);
+		}
 		internal static void EndFrame(){ mousePrev = mouseNow; prev = now; }
 
 		public static int touchCount { get { return touches.Length; } }
