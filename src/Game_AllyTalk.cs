@@ -7,7 +7,7 @@ public class Game_AllyTalk : MonoBehaviour {
 	private CSVReader csvCB = new CSVReader();
 	private List<string[]> talkl = new List<string[]>();
 	private int talkc;
-	private bool winf, typef, endf;
+	private bool endf;
 	private CharaTalk talkCT;
 	private Game_WarpJudge bgWJ;
 
@@ -21,15 +21,11 @@ public class Game_AllyTalk : MonoBehaviour {
 		foreach (string[] row in csvCB.csvDatas) {
 			b_allyanic[int.Parse(row[0])] = int.Parse(row[1]);
 		}
+		ShowTalk(false);
 	}
 
 	// Update is called once per frame
 	void Update () {
-		// close the window after every Start has run
-		if (!winf) {
-			winf = true;
-			ShowTalk(false);
-		}
 		// resume one frame after the closing press (no jump)
 		if (endf) {
 			endf = false;
@@ -39,7 +35,7 @@ public class Game_AllyTalk : MonoBehaviour {
 		if (talkl.Count == 0) return;
 
 		// next line once the line is typed out
-		if (!talkCT.talkf && !typef) {
+		if (!talkCT.talkf) {
 			if (Input.GetMouseButtonDown(0) || Input.GetButtonDown("Jump")) {
 				talkc++;
 				if (talkc < talkl.Count) {
@@ -53,7 +49,6 @@ public class Game_AllyTalk : MonoBehaviour {
 				}
 			}
 		}
-		typef = talkCT.talkf;
 	}
 
 	// Talk Start
@@ -67,7 +62,6 @@ public class Game_AllyTalk : MonoBehaviour {
 		endf = false;
 		ShowTalk(true);
 		talkCT.StartCT(talkl[0][2], talkl[0][3], true);
-		typef = true;
 	}
 
 	// Show Talk Window
