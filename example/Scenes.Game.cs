@@ -55,11 +55,7 @@ public static partial class Scenes {
 		mc.ckLM = Enumerable.Repeat((LayerMask)(1 << PadLayer), 9).ToArray();
 		GameItemBox();
 		// The talk window: its texts are found while it is shown, before BGParent_Main's scripts start
-		GameObject talk = Sprite("TalkBack", 0, -0.8f);
-		talk.AddComponent<CharaTalk>();
-		Label("TalkName");
-		Label("TalkLines");
-		Label("TalkTap", "TAP").enabled = false;
+		GameObject talk = TalkWindow();
 		GameObject main = Obj("BGParent_Main", 0, 0);
 		main.AddComponent<BGParent>();
 		Game_WarpJudge wj = main.AddComponent<Game_WarpJudge>();

@@ -46,15 +46,17 @@ public static partial class Scenes {
 			string[] names = { "Mona", "Giko", "Moraler", "Ci", "Fusa" };
 			for(int i = 0; i < 5; i++) Sprite(names[i], i * 0.3f - 0.6f, -1.0f);
 		}
-		StoryTalk();
+		TalkWindow();
 	}
 
 	// The talk window: TalkBack with CharaTalk, its name, lines and tap mark
-	static void StoryTalk(){
-		Sprite("TalkBack", 0, -0.8f).AddComponent<CharaTalk>();
+	static GameObject TalkWindow(){
+		GameObject talk = Sprite("TalkBack", 0, -0.8f);
+		talk.AddComponent<CharaTalk>();
 		Label("TalkName");
 		Label("TalkLines");
 		Label("TalkTap", "TAP").enabled = false;
+		return talk;
 	}
 
 	static void StorySea(){
