@@ -41,7 +41,7 @@ public static partial class Scenes {
 		Sprite("MyIcon", -1.88f, 1.08f);
 		for(int i = 0; i < 16; i++) Sprite("MyLife_" + i, -1.74f + i * 0.06f, 1.12f);
 		for(int i = 0; i < 10; i++) Sprite("MyPower_" + i, -1.74f + i * 0.06f, 1.04f);
-		Chars<CharParent>("CharParent_Zanki", -1.9f, 0.96f);
+		Chars("CharParent_Zanki", -1.9f, 0.96f);
 		Sprite("BossIcon", 1.88f, 1.08f);
 		Sprite("BossGuage", 1.32f, 1.08f);
 		for(int i = 0; i < 20; i++) Sprite("BossLife_" + i, 0.66f + i * 0.06f, 1.12f);
@@ -87,9 +87,9 @@ public static partial class Scenes {
 		for(int i = 0; i < 15; i++) Sprite("IBox_SItem" + i, -1.4f + (i % 8) * 0.4f, -0.35f - (i / 8) * 0.35f, box);
 		string[] counts = { "PDrinkC", "SDrinkC", "", "", "SocksC", "GlovesC", "FurC" };
 		for(int i = 0; i < 7; i++)
-			if(counts[i] != "") Chars<CharParent>("CharParent_" + counts[i], -1.25f + (i % 4) * 0.6f, i < 4 ? 0.38f : -0.12f).transform.parent = box.transform;
-		Chars<CharParent>("CharParent_Coin", -1.3f, -1.05f).transform.parent = box.transform;
-		Chars<CharParent>("CharParent_DataChip", 0.5f, -1.05f).transform.parent = box.transform;
+			if(counts[i] != "") Chars("CharParent_" + counts[i], -1.25f + (i % 4) * 0.6f, i < 4 ? 0.38f : -0.12f).transform.parent = box.transform;
+		Chars("CharParent_Coin", -1.3f, -1.05f).transform.parent = box.transform;
+		Chars("CharParent_DataChip", 0.5f, -1.05f).transform.parent = box.transform;
 	}
 
 	// The HUD as numbers, the player's place and what is near it

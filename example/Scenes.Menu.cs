@@ -25,11 +25,11 @@ public static partial class Scenes {
 		Common();
 		FSel_ButtonCtrl c = Obj("FSel", 0, 0).AddComponent<FSel_ButtonCtrl>();
 		c.Chr_Del = Art("Chr_Del", 2);
-		Chars<CharParent>("CharParent_FSelNC", -0.4f, 0.95f);
+		Chars("CharParent_FSelNC", -0.4f, 0.95f);
 		for(int i = 0; i < 4; i++){
 			string f = "File" + (char)('A' + i);
 			Button("Button_" + f, "Button_" + f, 0, 0.55f - i * 0.3f, 1.2f, 0.25f);
-			Chars<CharParent>("CharParent_" + f, -0.24f, 0.55f - i * 0.3f);
+			Chars("CharParent_" + f, -0.24f, 0.55f - i * 0.3f);
 		}
 		Button("Button_OK", "Button_OK", -0.6f, -0.95f, 0.8f, 0.2f);
 		Button("Button_Delete", "Button_Delete", 0.6f, -0.95f, 0.8f, 0.2f).GetComponent<SpriteRenderer>().sprite = c.Chr_Del[1];
@@ -88,11 +88,11 @@ public static partial class Scenes {
 	static void STest(){
 		Common();
 		Obj("STest", 0, 0).AddComponent<STest_ButtonCtrl>();
-		Chars<CharParent>("CharParent_STestNC", -0.56f, 0.9f);
-		Chars<CharParent>("CharParent_BGMNC", -1.5f, 0.3f);
-		Chars<CharParent>("CharParent_SENC", -1.5f, -0.2f);
-		Chars<CharParent>("CharParent_BGMTrack", -0.08f, 0.3f);
-		Chars<CharParent>("CharParent_SETrack", -0.08f, -0.2f);
+		Chars("CharParent_STestNC", -0.56f, 0.9f);
+		Chars("CharParent_BGMNC", -1.5f, 0.3f);
+		Chars("CharParent_SENC", -1.5f, -0.2f);
+		Chars("CharParent_BGMTrack", -0.08f, 0.3f);
+		Chars("CharParent_SETrack", -0.08f, -0.2f);
 		string[] row = { "Prev", "Next", "Play" };
 		float[] bx = { -0.5f, 0.3f, 0.9f };
 		for(int i = 0; i < 3; i++){
@@ -105,14 +105,14 @@ public static partial class Scenes {
 	static void Clear(){
 		Common();
 		Obj("Clear", 0, 0).AddComponent<Clear_ButtonCtrl>();
-		Chars<CharParent>("CharParent_SClearNC", -0.4f, 0.4f);
+		Chars("CharParent_SClearNC", -0.4f, 0.4f);
 		Button("Button_OK", "Button_OK", 0, -0.8f);
 	}
 
 	static void Over(){
 		Common();
 		Obj("Over", 0, 0).AddComponent<Over_ButtonCtrl>();
-		Chars<CharParent>("CharParent_GOverNC", -0.32f, 0.4f);
+		Chars("CharParent_GOverNC", -0.32f, 0.4f);
 		Button("Button_Continue", "Button_Continue", -0.6f, -0.8f);
 		Button("Button_OK", "Button_OK", 0.6f, -0.8f);
 	}
@@ -123,8 +123,8 @@ public static partial class Scenes {
 		c.lfChr = Art("Lift", 2);
 		c.srChr = Art("Cast", 33);
 		StorySea();
-		Chars<CharParent>("CharParent_TFP", -1.76f, 0.5f);
-		Chars<CharParent>("CharParent_PB", -1.4f, 0.1f);
-		Chars<CharParent>("CharParent_TJ", -1.36f, -0.1f);
+		Chars("CharParent_TFP", -1.76f, 0.5f);
+		Chars("CharParent_PB", -1.4f, 0.1f);
+		Chars("CharParent_TJ", -1.36f, -0.1f);
 	}
 }

@@ -57,10 +57,9 @@ public static partial class Scenes {
 		return t;
 	}
 
-	public static T Chars<T>(string name, float x, float y) where T : Component, new() {
-		GameObject go = Obj(name, x, y);
-		go.transform.localScale = new Vector3(1, 1, 1);
-		return go.AddComponent<T>();
+	// A text drawn with CharParent's chips
+	public static CharParent Chars(string name, float x, float y){
+		return Obj(name, x, y).AddComponent<CharParent>();
 	}
 
 	// Every scene: the camera, the fade and the sound manager (unless one was kept)
