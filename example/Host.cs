@@ -130,6 +130,12 @@ public static class Host {
 
 	static string Place(Vector3 p){ return "(" + p.x.ToString("0.00") + "," + p.y.ToString("0.00") + ")"; }
 
+	// A sprite's colour, unless plain white
+	static string Tint(Color c){
+		if(c.r == 1 && c.g == 1 && c.b == 1 && c.a == 1) return "";
+		return "{" + string.Join(",", new float[]{ c.r, c.g, c.b, c.a }.Select(f => f.ToString("0.00"))) + "}";
+	}
+
 	static void Show(){
 		Say("== " + Engine.sceneName + " (frame " + Engine.frame + ")");
 		GameObject[] all = Engine.All;
@@ -138,6 +144,8 @@ public static class Host {
 			Text tx = go.GetComponent<Text>();
 			if(tx != null && tx.enabled && tx.text != "") Say("text " + go.name + ": " + tx.text.Replace("\n", " / "));
 			if(go.GetComponent<CharParent>() != null && go.transform.childCount > 0) Say("chars " + go.name + ": " + CharText(go));
+			Image im = go.GetComponent<Image>();
+			if(go.name == "Fade" && im != null && im.enabled) Say("fade " + im.color.a.ToString("0.00"));
 		}
 		Vector3 cam = Camera.main.transform.position;
 		List<string> sprites = new List<string>();
@@ -147,7 +155,8 @@ public static class Host {
 			Vector3 p = go.transform.position;
 			if(Mathf.Abs(p.x - cam.x) > 2.4f || Mathf.Abs(p.y - cam.y) > 1.6f) continue;
 			if(go.GetComponent<BGChip>() != null){ chips++; continue; }
-			sprites.Add(go.name + "[" + go.GetComponent<SpriteRenderer>().sprite.name + "]" + Place(p));
+			SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
+			sprites.Add(go.name + "[" + sr.sprite.name + "]" + Place(p) + Tint(sr.color));
 		}
 		if(chips > 0) Say("map chips on screen: " + chips);
 		if(sprites.Count > 0) Say("sprites: " + string.Join(" ", sprites));

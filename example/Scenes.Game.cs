@@ -106,7 +106,7 @@ public static partial class Scenes {
 			}
 		int boss = 0;
 		if(Game_WarpJudge.bossf && Game_WarpJudge.bossob != null)
-			boss = Mathf.RoundToInt(Mathf.Ceil(Game_WarpJudge.bossob.GetComponent<Game_EnemyCtrl>().GetLife() / (Game_WarpJudge.bosslifem / 20)));
+			boss = Mathf.Max(0, Mathf.RoundToInt(Mathf.Ceil(Game_WarpJudge.bossob.GetComponent<Game_EnemyCtrl>().GetLife() / (Game_WarpJudge.bosslifem / 20))));
 		return "stage " + (Game_WarpJudge.stage + 1) + " area " + (Game_WarpJudge.area + 1)
 			+ ": life " + Game_MyCtrl.mylife + "/" + (Game_WarpJudge.lifeup + 8) + ", power " + Mathf.FloorToInt(Game_MyCtrl.mypow) + "/10"
 			+ ", lives " + Game_WarpJudge.zanki + ", boss " + (Game_WarpJudge.bossf ? boss + "/20" : "-")

@@ -118,6 +118,7 @@ public class EnemyTests : Play {
 		Run("frames 100");
 		Special();
 		Assert.True(boss.GetDie());
+		Assert.Contains("boss 0/20", Run("show"));
 		Game_EnemyCtrl item = Enemies(26).Single(e => e.GetPos().Equals(new Vector3(170, 190, 0)));
 		Assert.Equal(8, item.GetAct(0));
 		Assert.Single(Enemies(25));

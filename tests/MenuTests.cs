@@ -98,7 +98,8 @@ public class MenuTests : Play {
 	public void StageSelectPicksGikoAndStage1ThenStartsTheGame(){
 		State(0);
 		Goto("ssel");
-		Run("click button_giko");
+		string s = Run("click button_giko", "show");
+		Assert.Contains("button_mona[button_mona](-1.80,-0.95){0.50,0.50,0.50,1.00} button_giko[button_giko](-1.40,-0.95) ", s);
 		Assert.Equal(1, Game_MyCtrl.mychr);
 		Assert.Contains("se_03", Run("click button_s2", "show"));
 		Run("click button_s1");

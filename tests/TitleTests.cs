@@ -6,8 +6,8 @@ public class TitleTests : Play {
 	[Fact]
 	public void LogoFadesInAndOutThenTitle(){
 		Assert.Contains("scene rogo", Boot());
-		Run("frames 100");
-		Assert.False(GameObject.Find("Fade").GetComponent<UnityEngine.UI.Image>().enabled);
+		Assert.Contains("fade 0.6", Run("frames 20", "show"));
+		Assert.DoesNotContain("fade", Run("frames 80", "show"));
 		string s = Run("frames 120");
 		Assert.DoesNotContain("scene title", s);
 		Assert.True(FadeChange.isFadeOut || GameObject.Find("Fade").GetComponent<UnityEngine.UI.Image>().color.a >= 0.8f);
@@ -20,9 +20,9 @@ public class TitleTests : Play {
 		string s = Run("frames 260", "show");
 		Assert.Contains("(C) TJ-ralvedor 2018-" + DateTime.Now.Year, s);
 		SpriteRenderer sr = GameObject.Find("Button_NewGame").GetComponent<SpriteRenderer>();
-		Run("click Button_NewGame");
-		Assert.Equal(0.5f, sr.color.r);
-		Assert.Contains("se_01", Run("show"));
+		s = Run("click Button_NewGame", "show");
+		Assert.Contains("Button_NewGame[Button_NewGame](0.00,-0.20){0.50,0.50,0.50,1.00}", s);
+		Assert.Contains("se_01", s);
 		Run("frames 5");
 		Assert.Equal(1.0f, sr.color.r);
 		s = Run("frames 110");
