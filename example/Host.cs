@@ -138,14 +138,15 @@ public static class Host {
 
 	static void Show(){
 		Say("== " + Engine.sceneName + " (frame " + Engine.frame + ")");
+		GameObject fgo = GameObject.Find("Fade");
+		Image fade = fgo == null ? null : fgo.GetComponent<Image>();
+		if(fade != null && fade.enabled) Say("fade " + fade.color.a.ToString("0.00"));
 		GameObject[] all = Engine.All;
 		foreach(GameObject go in all){
 			if(!go.activeInHierarchy) continue;
 			Text tx = go.GetComponent<Text>();
 			if(tx != null && tx.enabled && tx.text != "") Say("text " + go.name + ": " + tx.text.Replace("\n", " / "));
 			if(go.GetComponent<CharParent>() != null && go.transform.childCount > 0) Say("chars " + go.name + ": " + CharText(go));
-			Image im = go.GetComponent<Image>();
-			if(go.name == "Fade" && im != null && im.enabled) Say("fade " + im.color.a.ToString("0.00"));
 		}
 		Vector3 cam = Camera.main.transform.position;
 		List<string> sprites = new List<string>();
