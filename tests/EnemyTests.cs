@@ -7,6 +7,7 @@ using Xunit;
 public class EnemyTests : Play {
 	static readonly FieldInfo enn = typeof(Game_EnemyCtrl).GetField("enn", BindingFlags.Instance | BindingFlags.NonPublic);
 	static readonly FieldInfo enlife = typeof(Game_EnemyCtrl).GetField("enlife", BindingFlags.Instance | BindingFlags.NonPublic);
+	static readonly FieldInfo ena = typeof(Game_EnemyCtrl).GetField("ena", BindingFlags.Instance | BindingFlags.NonPublic);
 
 	// A stage started as the stage select starts it, on a fresh file; runs until the fade-in is over
 	void Stage(int stage, int chr = 0){
@@ -214,5 +215,34 @@ public class EnemyTests : Play {
 		GameObject.Find("BGParent_Main").GetComponent<Game_AllyTalk>().StartTalk(0);
 		Stage(0);
 		Assert.False(Game_WarpJudge.talkf);
+	}
+
+	[Fact]
+	public void Boss7ShotRingStartsEachShotSidewaysOfItsPath(){
+		Stage(0);
+		// angles 90 and 180 of boss 7's ring (720 + angle) start as the ones beside them do
+		foreach(int a in new[] { 90, 180 }){
+			Game_EnemyCtrl at = Born(70, 0, -100, 720 + a, 4), by = Born(70, 0, -100, 720 + a + 1, 4);
+			Run("frames 1");
+			Vector3 p = at.GetPos(), q = by.GetPos();
+			Assert.True(Mathf.Abs(p.x - q.x) < 2 && Mathf.Abs(p.y - q.y) < 2, a + ": " + p + " " + q);
+		}
+	}
+
+	[Fact]
+	public void Boss6ChaseEndsWhenItStartsNextToThePlayer(){
+		Stage(0);
+		Game_EnemyCtrl boss = Born(32, 0, 0);
+		Run("frames 1");
+		EndTalk();
+		float[] a = (float[])ena.GetValue(boss);
+		for(int i = 0; i < 20 && a[1] != 3; i++){
+			a[1] = 1; a[2] = 1;
+			boss.SetPos(new Vector3(Game_MyCtrl.myx, Game_MyCtrl.myy, 0));
+			Run("frames 1");
+		}
+		Assert.Equal(3, a[1]);
+		Run("frames 5");
+		Assert.NotEqual(3, a[1]);
 	}
 }

@@ -403,13 +403,13 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                         break;
                     }
                     case 90: {
-                        eny += 50.8f;
+                        enx += 50.8f;
                         encvx = 0f;
                         encvy = ena[1];
                         break;
                     }
                     case 180: {
-                        enx += 50.8f;
+                        eny += 50.8f;
                         encvx = -ena[1];
                         encvy = 0f;
                         break;

@@ -238,7 +238,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 							nums[0] = Mathf.Atan2((Game_MyCtrl.myy - eny), (Game_MyCtrl.myx - enx));
 							nums[1] = Mathf.Sqrt(Mathf.Pow((Game_MyCtrl.myy - eny), 2) + Mathf.Pow((Game_MyCtrl.myx - enx), 2));
 							ena[1] = 3;
-							ena[2] = Mathf.Floor(nums[1] / 6);
+							ena[2] = Mathf.Max(1, Mathf.Floor(nums[1] / 6));
 							encvx = Mathf.Cos(nums[0]) * 6;
 							encvy = Mathf.Sin(nums[0]) * 6;
 							encvz = 0.0f;
