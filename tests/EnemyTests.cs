@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Enemies, bosses, pick-ups and ally talks in the game scene (J10-J13)
+// Enemies, bosses, pick-ups and ally talks in the game scene
 public class EnemyTests : Play {
 	static readonly FieldInfo enn = typeof(Game_EnemyCtrl).GetField("enn", BindingFlags.Instance | BindingFlags.NonPublic);
 	static readonly FieldInfo enlife = typeof(Game_EnemyCtrl).GetField("enlife", BindingFlags.Instance | BindingFlags.NonPublic);

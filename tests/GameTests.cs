@@ -39,7 +39,7 @@ public class GameTests : Play {
 	}
 
 	[Fact]
-	public void J9_AStageFromTheStageSelectShowsItsNameAndHudAndThePlayerWalksJumpsAndScrolls(){
+	public void AStageFromTheStageSelectShowsItsNameAndHudAndThePlayerWalksJumpsAndScrolls(){
 		Fresh(0, 5);
 		Goto("ssel");
 		Assert.Contains("scene game", Run("frames 60", "click Button_Start", "frames 120"));
@@ -174,7 +174,7 @@ public class GameTests : Play {
 	}
 
 	[Fact]
-	public void J14_ItemBoxDrinkHealsAndPauseStopsTheGame(){
+	public void ItemBoxDrinkHealsAndPauseStopsTheGame(){
 		Stage(0);
 		Game_WarpJudge.pdrink = 1;
 		Game_MyCtrl.mylife = 5;
@@ -214,7 +214,7 @@ public class GameTests : Play {
 	}
 
 	[Fact]
-	public void J15_WarpsMoveToTheSecondAreaAndTheGoalLeadsToStageClear(){
+	public void WarpsMoveToTheSecondAreaAndTheGoalLeadsToStageClear(){
 		Stage(0);
 		Game_MyCtrl.mylife = 5;
 		Assert.Contains("stage 1 area 2", Run("press Up 80", "frames 60", "show"));
@@ -225,7 +225,7 @@ public class GameTests : Play {
 	}
 
 	[Fact]
-	public void J16_LosingAllLifeRestartsTheAreaWithOneLifeLessThenGameOver(){
+	public void LosingAllLifeRestartsTheAreaWithOneLifeLessThenGameOver(){
 		Stage(0, 2);
 		Run("press Right 20", "frames 30");
 		Tile(Here(), 4);
@@ -238,7 +238,7 @@ public class GameTests : Play {
 	}
 
 	[Fact]
-	public void J20_TouchPadShownOnlyWithTouchHiddenInTalksAndDrivesThePlayer(){
+	public void TouchPadShownOnlyWithTouchHiddenInTalksAndDrivesThePlayer(){
 		Stage(0);
 		Assert.False(GameObject.Find("GPad_RightArrow").GetComponent<SpriteRenderer>().enabled);
 		float x = Game_MyCtrl.myx;
