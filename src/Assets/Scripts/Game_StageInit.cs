@@ -27,7 +27,6 @@ public class Game_StageInit : MonoBehaviour {
 
 	public void MapInit (int stage, int area, int startx, int starty) {
 		int kk, mm;
-		GameObject ferret;
 		MapLoad(stage, area);
 		ItemLoad(stage);
 		AADLoad();
@@ -103,7 +102,7 @@ public class Game_StageInit : MonoBehaviour {
 		for (kk=0; kk<nritemc; kk++) {
 			if (nritemp[kk,0] == area) {
 				if (!Game_WarpJudge.nritemf[kk]) {
-					ferret = enpEB.EnemyBorn(-1, 26, nritemp[kk,1] * 20 + 10, nritemp[kk,2] * 20 + 10, 0, false, nritemp[kk,3] + 8, kk);
+					enpEB.EnemyBorn(-1, 26, nritemp[kk,1] * 20 + 10, nritemp[kk,2] * 20 + 10, 0, false, nritemp[kk,3] + 8, kk);
 				}
 			}
 		}
@@ -111,7 +110,7 @@ public class Game_StageInit : MonoBehaviour {
 			if (equipp[kk,0] == stage) {
 				if (equipp[kk,1] == area) {
 					if (!Game_WarpJudge.equipf[kk]) {
-						ferret = enpEB.EnemyBorn(-1, 26, equipp[kk,2] * 20 + 10, equipp[kk,3] * 20 + 10, 0, false, kk, 0);
+						enpEB.EnemyBorn(-1, 26, equipp[kk,2] * 20 + 10, equipp[kk,3] * 20 + 10, 0, false, kk, 0);
 					}
 				}
 			}
@@ -120,10 +119,10 @@ public class Game_StageInit : MonoBehaviour {
 			if (aadatap[kk,0] == stage) {
 				if (aadatap[kk,1] == area) {
 					if (!Game_WarpJudge.aadatasf[kk]) {
-						if (Game_WarpJudge.aadataf[kk] == true) {
-							ferret = enpEB.EnemyBorn(-1, 26, aadatap[kk,2] * 20 + 10, aadatap[kk,3] * 20 + 10, 0, false, 7, kk+40);
+						if (Game_WarpJudge.aadataf[kk]) {
+							enpEB.EnemyBorn(-1, 26, aadatap[kk,2] * 20 + 10, aadatap[kk,3] * 20 + 10, 0, false, 7, kk+40);
 						} else {
-							ferret = enpEB.EnemyBorn(-1, 26, aadatap[kk,2] * 20 + 10, aadatap[kk,3] * 20 + 10, 0, false, 7, kk);
+							enpEB.EnemyBorn(-1, 26, aadatap[kk,2] * 20 + 10, aadatap[kk,3] * 20 + 10, 0, false, 7, kk);
 						}
 					}
 				}
