@@ -80,13 +80,12 @@ public class Game_FieldScrl : MonoBehaviour {
 							&& 0 <= Game_StageInit.flden [i, 2] && !Game_StageInit.fldenf [i]) {
 							// フラグケチり条件緩和：Noで負の場合は何本出しても平気、0～から出してはいけない
 							Game_StageInit.fldenf [i] = true;
-							GameObject createe;
 
 							if (Game_StageInit.flden [i, 2] == 22) {
 								// ロゼッタを出す（アクションデータ付）
-								createe = enpEB.EnemyBorn (i, Game_StageInit.flden [i, 2], Game_StageInit.flden [i, 0] * 20 + 10, Game_StageInit.flden [i, 1] * 20 + 10, 0, false, Game_StageInit.fldaln [i], 0, null);
+								enpEB.EnemyBorn (i, Game_StageInit.flden [i, 2], Game_StageInit.flden [i, 0] * 20 + 10, Game_StageInit.flden [i, 1] * 20 + 10, 0, false, Game_StageInit.fldaln [i], 0, null);
 							} else {
-								createe = enpEB.EnemyBorn (i, Game_StageInit.flden [i, 2], Game_StageInit.flden [i, 0] * 20 + 10, Game_StageInit.flden [i, 1] * 20 + 10, 0, false, 0, 0, null);
+								enpEB.EnemyBorn (i, Game_StageInit.flden [i, 2], Game_StageInit.flden [i, 0] * 20 + 10, Game_StageInit.flden [i, 1] * 20 + 10, 0, false, 0, 0, null);
 							}
 						}
 					}
@@ -132,13 +131,12 @@ public class Game_FieldScrl : MonoBehaviour {
 							&& 0 <= Game_StageInit.flden [i, 2] && !Game_StageInit.fldenf [i]) {
 							// フラグケチり条件緩和：Noで負の場合は何本出しても平気、0～から出してはいけない
 							Game_StageInit.fldenf [i] = true;
-							GameObject createe;
 
 							if (Game_StageInit.flden [i, 2] == 22) {
 								// ロゼッタを出す（アクションデータ付）
-								createe = enpEB.EnemyBorn (i, Game_StageInit.flden [i, 2], Game_StageInit.flden [i, 0] * 20 + 10, Game_StageInit.flden [i, 1] * 20 + 10, 0, false, Game_StageInit.fldaln [i], 0, null);
+								enpEB.EnemyBorn (i, Game_StageInit.flden [i, 2], Game_StageInit.flden [i, 0] * 20 + 10, Game_StageInit.flden [i, 1] * 20 + 10, 0, false, Game_StageInit.fldaln [i], 0, null);
 							} else {
-								createe = enpEB.EnemyBorn (i, Game_StageInit.flden [i, 2], Game_StageInit.flden [i, 0] * 20 + 10, Game_StageInit.flden [i, 1] * 20 + 10, 0, false, 0, 0, null);
+								enpEB.EnemyBorn (i, Game_StageInit.flden [i, 2], Game_StageInit.flden [i, 0] * 20 + 10, Game_StageInit.flden [i, 1] * 20 + 10, 0, false, 0, 0, null);
 							}
 						}
 					}
@@ -160,13 +158,12 @@ public class Game_FieldScrl : MonoBehaviour {
 					&& 0 <= Game_StageInit.flden [i, 2] && !Game_StageInit.fldenf [i]) {
 					// フラグケチり条件緩和：Noで負の場合は何本出しても平気、0～から出してはいけない
 					Game_StageInit.fldenf [i] = true;
-					GameObject createe;
 
 					if (Game_StageInit.flden [i, 2] == 22) {
 						// ロゼッタを出す（アクションデータ付）
-						createe = enpEB.EnemyBorn (i, Game_StageInit.flden [i, 2], Game_StageInit.flden [i, 0] * 20 + 10, Game_StageInit.flden [i, 1] * 20 + 10, 0, false, Game_StageInit.fldaln [i], 0, null);
+						enpEB.EnemyBorn (i, Game_StageInit.flden [i, 2], Game_StageInit.flden [i, 0] * 20 + 10, Game_StageInit.flden [i, 1] * 20 + 10, 0, false, Game_StageInit.fldaln [i], 0, null);
 					} else {
-						createe = enpEB.EnemyBorn (i, Game_StageInit.flden [i, 2], Game_StageInit.flden [i, 0] * 20 + 10, Game_StageInit.flden [i, 1] * 20 + 10, 0, false, 0, 0, null);
+						enpEB.EnemyBorn (i, Game_StageInit.flden [i, 2], Game_StageInit.flden [i, 0] * 20 + 10, Game_StageInit.flden [i, 1] * 20 + 10, 0, false, 0, 0, null);
 					}
 				}
 			}
