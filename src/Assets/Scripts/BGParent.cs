@@ -16,7 +16,7 @@ public class BGParent : MonoBehaviour {
 				GameObject asset = Resources.Load("Prefabs/BGChip") as GameObject;
 				Vector3 vec = new Vector3(cntW*0.01f*20,cntH*0.01f*20,0);
 			
-				child = Instantiate(asset) as GameObject;
+				child = Instantiate(asset);
 				child.name = "BGChip_" + cntH + "_" + cntW;
 				child.transform.parent = this.transform;
 				child.transform.localPosition = vec;
@@ -76,7 +76,7 @@ public class BGParent : MonoBehaviour {
 				for(cntW = 0;cntW < bgw;cntW++){
 					curx = transform.position.x + cntW*0.2f;
 					cury = transform.position.y + cntH*0.2f;
-					if(chipGO[cntH*bgw+cntW].gameObject.activeSelf){
+					if(chipGO[cntH*bgw+cntW].activeSelf){
 						if(curx < -2.2f || curx >= 2.0f ||
 							cury < -1.4f || cury >= 1.2f){
 							chipGO[cntH*bgw+cntW].SetActive (false);

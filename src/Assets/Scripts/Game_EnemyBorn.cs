@@ -6,7 +6,7 @@ public class Game_EnemyBorn : MonoBehaviour {
 	// Enemy Born
 	public GameObject EnemyBorn(int id, int num, float x, float y, float z, bool die, float act0, float act1 = 0, GameObject parent = null) {
 		GameObject asset = Resources.Load("Prefabs/Enemy") as GameObject;
-		GameObject child = Instantiate(asset) as GameObject;
+		GameObject child = Instantiate(asset);
 
 		child.transform.parent = this.transform;
 		child.transform.localScale = new Vector3(0.01f, 0.01f, 0.01f);
