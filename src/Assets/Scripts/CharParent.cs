@@ -4,15 +4,12 @@ using System;
 public class CharParent : MonoBehaviour {
 	private static string	_decode =   " !\"#$%&'()*+,-./0123456789:;<=>?@ABCDEFGHIJKLMNOPQRSTUVWXYZ[\\]^_`｡｢｣､･ｦｧｨｩｪｫｬｭｮｯｰｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾊﾋﾌﾍﾎﾏﾐﾑﾒﾓﾔﾕﾖﾗﾘﾙﾚﾛﾜﾝﾞﾟabcdefghijklmnopqrstuvwxyz";
 
-	// Set Text On Parnet
+	// Set Text On Parent
 	public void SetText(string text,float tr,float tg,float tb){
 		int	cnt;
-		char	ch;
 
 		cnt = 0;
 		foreach(char c in text){
-			ch = c;
-			
 			GameObject child = null;
 			if(cnt < transform.childCount){
 				child = transform.GetChild(cnt).gameObject;
@@ -21,13 +18,13 @@ public class CharParent : MonoBehaviour {
 				GameObject asset = Resources.Load("Prefabs/CharChip") as GameObject;
 				Vector3 vec = new Vector3(cnt*0.01f*8,0,0);
 				
-				child = Instantiate(asset) as GameObject;
+				child = Instantiate(asset);
 				child.transform.parent = this.transform;
 				child.transform.localPosition = vec;
 				child.transform.localScale = new Vector3(0.01f,0.01f,0.01f);
 			}
 
-			int	idx = _decode.IndexOf(ch);
+			int	idx = _decode.IndexOf(c);
 			CharChip cc = child.GetComponent<CharChip>();
 			cc.SetChar(idx);
 			child.GetComponent<SpriteRenderer>().color = new Color(tr,tg,tb,1.0f);
