@@ -49,7 +49,7 @@ public class CharaTalk : MonoBehaviour {
 			
 			
 			// Tap Skip
-			if(tapf == true){
+			if(tapf){
 				if(Input.GetMouseButtonDown(0) || 
 					Input.GetButtonDown ("Jump")){
 					skipf = true;
@@ -58,7 +58,7 @@ public class CharaTalk : MonoBehaviour {
 			
 			// Talk End
 			if(tlines.Length == talkc){
-				if(tapf == true){
+				if(tapf){
 					ttapTX.enabled = true;
 				}
 
