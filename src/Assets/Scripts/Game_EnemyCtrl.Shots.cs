@@ -269,7 +269,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 	void Sword()
 	{
 		float	f1, f2;
-		float[]	f = new float[2];
 		//初回処理
 		if(ent == 0)
 		{
@@ -387,7 +386,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 
 	void Grenade()
 	{
-		GameObject	enObj;
 		float		f = 0.0f;
 		//初回処理
 		if(ent == 0)
@@ -476,7 +474,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				//効果音再生
 				soundM.sePlay(22, 0.75f);
 				Game_MyCtrl.myatcn--;
-				enObj = enpEB.EnemyBorn(-1, 72, enx + px, eny + py, enz, false, enn - 45, 1.0f, null);
+				enpEB.EnemyBorn(-1, 72, enx + px, eny + py, enz, false, enn - 45, 1.0f, null);
 				DestroyEnemy();
 				return;
 			}
@@ -485,7 +483,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 
 	void SKick()
 	{
-		float[]	f = new float[2];
 		//初回処理
 		if(ent == 0)
 		{
@@ -626,7 +623,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 
 	void Ice()
 	{
-		GameObject	enObj;
 		float		f = 0.0f;
 		//初回処理
 		if(ent == 0)
@@ -713,11 +709,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				soundM.sePlay(18, 0.75f);
 				f = Mathf.Atan2(Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180.0f / Mathf.PI;
 				f = Mathf.RoundToInt(f + 360.0f) % 360;
-				enObj = enpEB.EnemyBorn(-1, 52, enx + px, eny + py, enz, false, (f + 300) % 360, 0.0f, null);
-				enObj = enpEB.EnemyBorn(-1, 52, enx + px, eny + py, enz, false, (f + 330) % 360, 0.0f, null);
-				enObj = enpEB.EnemyBorn(-1, 52, enx + px, eny + py, enz, false, f, 0.0f, null);
-				enObj = enpEB.EnemyBorn(-1, 52, enx + px, eny + py, enz, false, (f +  30) % 360, 0.0f, null);
-				enObj = enpEB.EnemyBorn(-1, 52, enx + px, eny + py, enz, false, (f +  60) % 360, 0.0f, null);
+				enpEB.EnemyBorn(-1, 52, enx + px, eny + py, enz, false, (f + 300) % 360, 0.0f, null);
+				enpEB.EnemyBorn(-1, 52, enx + px, eny + py, enz, false, (f + 330) % 360, 0.0f, null);
+				enpEB.EnemyBorn(-1, 52, enx + px, eny + py, enz, false, f, 0.0f, null);
+				enpEB.EnemyBorn(-1, 52, enx + px, eny + py, enz, false, (f +  30) % 360, 0.0f, null);
+				enpEB.EnemyBorn(-1, 52, enx + px, eny + py, enz, false, (f +  60) % 360, 0.0f, null);
 				DestroyEnemy();
 				return;
 			}
@@ -1016,8 +1012,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 
 	void SunaoSis()
 	{
-		GameObject		enObj;
-		int				n = 0;
 		float			f = 0.0f;
 		//追随先が不在なら消滅
 		if(enp == null)
@@ -1224,7 +1218,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 					//ビーム弾
 					if(ena[2] == 21.0f || ena[2] == 18.0f || ena[2] == 15.0f || ena[2] == 12.0f)
 					{
-						enObj = enpEB.EnemyBorn(-1, 48, enx, eny, enz, false, f, 0.0f, null);
+						enpEB.EnemyBorn(-1, 48, enx, eny, enz, false, f, 0.0f, null);
 					}
 				}else{
 					//ビーム弾
@@ -1236,29 +1230,29 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 							//スマート
 							case 58 :
 								//レイ
-								enObj = enpEB.EnemyBorn(-1, 51, enx, eny, enz, false, f, 0.0f, null);
+								enpEB.EnemyBorn(-1, 51, enx, eny, enz, false, f, 0.0f, null);
 								break;
 							//ピンク
 							case 59 :
 								//ファイヤー弾
-								enObj = enpEB.EnemyBorn(-1, 64, enx, eny, enz, false, 0, 0.0f, null);
+								enpEB.EnemyBorn(-1, 64, enx, eny, enz, false, 0, 0.0f, null);
 								break;
 							//サレット
 							case 60 :
 								//ビーム弾(単発)
-								enObj = enpEB.EnemyBorn(-1, 53, enx, eny, enz, false, f, 0.0f, null);
-								enObj = enpEB.EnemyBorn(-1, 54, enx, eny, enz, false, f, 0.0f, null);
+								enpEB.EnemyBorn(-1, 53, enx, eny, enz, false, f, 0.0f, null);
+								enpEB.EnemyBorn(-1, 54, enx, eny, enz, false, f, 0.0f, null);
 								break;
 							//ヒール
 							case 62 :
 								//サンダー
-								enObj = enpEB.EnemyBorn(-1, 44, enx, eny, enz, false, (f + 340.0f) % 360.0f, 0.0f, null);
-								enObj = enpEB.EnemyBorn(-1, 44, enx, eny, enz, false, (f +  20.0f) % 360.0f, 0.0f, null);
+								enpEB.EnemyBorn(-1, 44, enx, eny, enz, false, (f + 340.0f) % 360.0f, 0.0f, null);
+								enpEB.EnemyBorn(-1, 44, enx, eny, enz, false, (f +  20.0f) % 360.0f, 0.0f, null);
 								break;
 							//トール
 							case 63 :
 								//スパーク弾
-								enObj = enpEB.EnemyBorn(-1, 66, enx, eny, enz, false, 0, 0.0f, null);
+								enpEB.EnemyBorn(-1, 66, enx, eny, enz, false, 0, 0.0f, null);
 								break;
 						}
 					}
