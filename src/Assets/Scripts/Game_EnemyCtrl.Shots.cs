@@ -18,7 +18,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				case 35 :
 				case 36 :
 				case 37 :
-					f = (float)(enn - 35) * 0.5f + 4.5f;
+					f = (enn - 35) * 0.5f + 4.5f;
 					break;
 				//レイ最終
 				case 38 :
@@ -179,7 +179,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 	void Yoyo()
 	{
 		float[]	f = new float[2];
-		int		b;
 		//初回処理
 		if(ent == 0)
 		{
@@ -219,9 +218,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 		envx = 0.0f;
 		envy = 0.0f;
 		envz = 0.0f;
-		if(enn == 41)b = 1;
-		else b = 0;
-		anic = b;
+		if(enn == 41)anic = 1;
+		else anic = 0;
 		enSR.sprite = Yoyo_Chr[anic];
 		//----------
 		//消失確認
