@@ -58,7 +58,7 @@ public class FSel_ButtonCtrl : MonoBehaviour {
 		if(pbn == -1){
 			// File Button
 			if(Input.GetMouseButtonDown(0)){
-				tp = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				tp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 				col = Physics2D.OverlapPoint(tp);
 				if(col != null){
 					// Del Mode
@@ -132,7 +132,7 @@ public class FSel_ButtonCtrl : MonoBehaviour {
 			}
 			// File Delete
 			if(Input.GetMouseButton(0)){
-				tp = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				tp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 				col = Physics2D.OverlapPoint(tp);
 				if(col != null){
 					if(delf){
