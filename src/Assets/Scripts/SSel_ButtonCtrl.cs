@@ -249,41 +249,41 @@ public class SSel_ButtonCtrl : MonoBehaviour {
 					Game_WarpJudge.area = -1;
 					Application.LoadLevel ("game");
 				} else if (pbn == 1) {
-					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + (int)('A'))).ToString () + "_CStage",
+					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + 'A')).ToString () + "_CStage",
 					                    Game_WarpJudge.cstage);
-					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + (int)('A'))).ToString () + "_EStageF",
+					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + 'A')).ToString () + "_EStageF",
 					                    Game_WarpJudge.estagef);
-					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + (int)('A'))).ToString () + "_Coin",
+					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + 'A')).ToString () + "_Coin",
 					                    Game_WarpJudge.coin);
-					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + (int)('A'))).ToString () + "_Zanki",
+					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + 'A')).ToString () + "_Zanki",
 					                    Game_WarpJudge.zanki);
-					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + (int)('A'))).ToString () + "_PDrink",
+					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + 'A')).ToString () + "_PDrink",
 					                    Game_WarpJudge.pdrink);
-					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + (int)('A'))).ToString () + "_SDrink",
+					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + 'A')).ToString () + "_SDrink",
 					                    Game_WarpJudge.sdrink);
-					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + (int)('A'))).ToString () + "_LifeUp",
+					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + 'A')).ToString () + "_LifeUp",
 					                    Game_WarpJudge.lifeup);
-					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + (int)('A'))).ToString () + "_Socks",
+					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + 'A')).ToString () + "_Socks",
 					                    Game_WarpJudge.socks);
-					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + (int)('A'))).ToString () + "_Gloves",
+					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + 'A')).ToString () + "_Gloves",
 					                    Game_WarpJudge.gloves);
-					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + (int)('A'))).ToString () + "_Fur",
+					PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + 'A')).ToString () + "_Fur",
 					                    Game_WarpJudge.fur);
 					for (int i = 0; i < 7; i++) {
 						if (Game_WarpJudge.equipf[i]) {
-							PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + (int)('A'))).ToString () + "_EquipF_" + i.ToString (),
+							PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + 'A')).ToString () + "_EquipF_" + i.ToString (),
 							                    1);
 						} else {
-							PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + (int)('A'))).ToString () + "_EquipF_" + i.ToString (),
+							PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + 'A')).ToString () + "_EquipF_" + i.ToString (),
 							                    0);
 						}
 					}
 					for (int i = 0; i < 40; i++) {
 						if (Game_WarpJudge.aadataf[i]) {
-							PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + (int)('A'))).ToString () + "_AADataF_" + i.ToString ("D2"),
+							PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + 'A')).ToString () + "_AADataF_" + i.ToString ("D2"),
 							                    1);
 						} else {
-							PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + (int)('A'))).ToString () + "_AADataF_" + i.ToString ("D2"),
+							PlayerPrefs.SetInt ("File_" + ((char)(Game_WarpJudge.savedn + 'A')).ToString () + "_AADataF_" + i.ToString ("D2"),
 							                    0);
 						}
 					}
