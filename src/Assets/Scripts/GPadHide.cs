@@ -4,10 +4,10 @@ public class GPadHide : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(Input.touchSupported){
-			if(GetComponent<SpriteRenderer>().enabled == true && Game_WarpJudge.talkf){
+			if(GetComponent<SpriteRenderer>().enabled && Game_WarpJudge.talkf){
 				GetComponent<SpriteRenderer>().enabled = false;
 			}
-			else if(GetComponent<SpriteRenderer>().enabled == false && !Game_WarpJudge.talkf){
+			else if(!GetComponent<SpriteRenderer>().enabled && !Game_WarpJudge.talkf){
 				GetComponent<SpriteRenderer>().enabled = true;
 			}
 		}
