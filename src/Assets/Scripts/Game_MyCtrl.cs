@@ -282,7 +282,7 @@ public class Game_MyCtrl : MonoBehaviour {
                         mycvz = 0f;
                         if (mylake == 0) { mySR.sprite = Chr[mychr * 52 + (myh * 13 + 11) % 52]; } else mySR.sprite = Chr[mychr * 52 + (myh * 13 + 12) % 52];
                         mySR.color = new Color(1f, 1f, 1f, 1f);
-                        GameObject bih = enpEB.EnemyBorn(-1, 75, myx, myy, myz, false, 0, 0, null);//倒れる
+                        enpEB.EnemyBorn(-1, 75, myx, myy, myz, false, 0, 0, null);//倒れる
                     }
                     Game_WarpJudge.missc -= 1;
                     //伏せっているときは、追われるのと吹き飛びのみで移動する
@@ -341,7 +341,7 @@ public class Game_MyCtrl : MonoBehaviour {
                             switch (mychr) {
                                 case 0:
                                     soundM.sePlay(7, 0.75f);
-                                    if (myatch < 30) { GameObject neh = enpEB.EnemyBorn(-1, 35, myx, myy, myz, false, shoth[myh] * 90, 1f, null); } else if (myatch < 90) { GameObject neh = enpEB.EnemyBorn(-1, 36, myx, myy, myz, false, shoth[myh] * 90, 1f, null); } else { GameObject neh = enpEB.EnemyBorn(-1, 37, myx, myy, myz, false, shoth[myh] * 90, 1f, null); }
+                                    if (myatch < 30) { enpEB.EnemyBorn(-1, 35, myx, myy, myz, false, shoth[myh] * 90, 1f, null); } else if (myatch < 90) { enpEB.EnemyBorn(-1, 36, myx, myy, myz, false, shoth[myh] * 90, 1f, null); } else { enpEB.EnemyBorn(-1, 37, myx, myy, myz, false, shoth[myh] * 90, 1f, null); }
                                     break;
                                 case 1:
                                     soundM.sePlay(9, 0.75f);
@@ -366,26 +366,26 @@ public class Game_MyCtrl : MonoBehaviour {
                                     }
                                     if (myatch < 90) {
                                         myatcn++;
-                                        GameObject neh = enpEB.EnemyBorn(-1, 39, myx, myy, myz, false, myath * 45, 1f, null);
+                                        enpEB.EnemyBorn(-1, 39, myx, myy, myz, false, myath * 45, 1f, null);
                                     } else {
                                         myatcn += 3;
-                                        GameObject neh = enpEB.EnemyBorn(-1, 40, myx, myy, myz, false, myath * 45, 1f, null);
-                                        neh = enpEB.EnemyBorn(-1, 40, myx, myy, myz, false, (myath * 45 + 22) % 360, 1f, null);
-                                        neh = enpEB.EnemyBorn(-1, 40, myx, myy, myz, false, (myath * 45 + 338) % 360, 1f, null);
+                                        enpEB.EnemyBorn(-1, 40, myx, myy, myz, false, myath * 45, 1f, null);
+                                        enpEB.EnemyBorn(-1, 40, myx, myy, myz, false, (myath * 45 + 22) % 360, 1f, null);
+                                        enpEB.EnemyBorn(-1, 40, myx, myy, myz, false, (myath * 45 + 338) % 360, 1f, null);
                                     }
                                     break;
                                 case 2:
                                     soundM.sePlay(10, 0.75f);
-                                    if (myatch < 90) { GameObject neh = enpEB.EnemyBorn(-1, 42, myx, myy, myz, false, shoth[myh], 1f, null); } else { myswt = 40; GameObject neh = enpEB.EnemyBorn(-1, 43, myx, myy, myz, false, shoth[myh], 1f, null); }
+                                    if (myatch < 90) { enpEB.EnemyBorn(-1, 42, myx, myy, myz, false, shoth[myh], 1f, null); } else { myswt = 40; enpEB.EnemyBorn(-1, 43, myx, myy, myz, false, shoth[myh], 1f, null); }
                                     break;
                                 case 3:
                                     soundM.sePlay(7, 0.75f);
                                     myatcn++;
-                                    if (myatch < 90) { GameObject neh = enpEB.EnemyBorn(-1, 45, myx, myy, myz, false, shoth[myh] * 90, 1f, null); } else { GameObject neh = enpEB.EnemyBorn(-1, 46, myx, myy, myz, false, shoth[myh] * 90, 1f, null); }
+                                    if (myatch < 90) { enpEB.EnemyBorn(-1, 45, myx, myy, myz, false, shoth[myh] * 90, 1f, null); } else { enpEB.EnemyBorn(-1, 46, myx, myy, myz, false, shoth[myh] * 90, 1f, null); }
                                     break;
                                 case 4:
                             soundM.sePlay(9, 0.75f);
-                                    GameObject neh2 = enpEB.EnemyBorn(-1, 47, myx, myy, myz, false, myh, 1f, null);
+                                    enpEB.EnemyBorn(-1, 47, myx, myy, myz, false, myh, 1f, null);
                                     break;
                             }
                             myatch = 0;
@@ -417,7 +417,7 @@ public class Game_MyCtrl : MonoBehaviour {
                             switch (mychr) {
                                 case 0:
                                     soundM.sePlay(8, 0.75f);
-                                    GameObject neh = enpEB.EnemyBorn(-1, 38, myx, myy, myz, false, shoth[myh] * 90, 1f, null);
+                                    enpEB.EnemyBorn(-1, 38, myx, myy, myz, false, shoth[myh] * 90, 1f, null);
                                     break;
                                 case 1:
                                     soundM.sePlay(10, 0.75f);
@@ -441,12 +441,12 @@ public class Game_MyCtrl : MonoBehaviour {
                                         }
                                     }
                                     myatcn++;
-                                    GameObject neh3 = enpEB.EnemyBorn(-1, 41, myx, myy, myz, false, myath * 45, 1f, null);
+                                    enpEB.EnemyBorn(-1, 41, myx, myy, myz, false, myath * 45, 1f, null);
                                     break;
                                 case 2:
                                     soundM.sePlay(11, 0.75f);
                             for (int i = 0; i < 8; i++) {
-                                        neh = enpEB.EnemyBorn(-1, 44, myx, myy, myz, false, i * 45, 1f, null);
+                                        enpEB.EnemyBorn(-1, 44, myx, myy, myz, false, i * 45, 1f, null);
                                     }
                                     break;
                                 case 3:
@@ -727,7 +727,7 @@ public class Game_MyCtrl : MonoBehaviour {
                         myvz = 0f;
                     }
                     if (myz > 0f && myz - myvz <= 0f) {
-                        GameObject esh = enpEB.EnemyBorn(-1, 73, myx, myy, 0f, false, Mathf.Round((w + h) / 2), 1f, null);
+                        enpEB.EnemyBorn(-1, 73, myx, myy, 0f, false, Mathf.Round((w + h) / 2), 1f, null);
                     }
 
                     //当たり判定
