@@ -50,7 +50,7 @@ public class Game_ItemBox : MonoBehaviour
 	{
 		if (this.gameObject.activeSelf) {
 			if (Input.GetMouseButtonDown (0)) {
-				tp = (Vector2)Camera.main.ScreenToWorldPoint (Input.mousePosition);
+				tp = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 				col = Physics2D.OverlapPoint (tp, ckLM);
 				if (col != null) {
 					if (col.gameObject.tag == "Button_FileA") {
