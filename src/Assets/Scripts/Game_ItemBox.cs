@@ -15,7 +15,7 @@ public class Game_ItemBox : MonoBehaviour
 	CharParent socksCP;
 	CharParent glovesCP;
 	CharParent furCP;
-	CharParent warallCP;
+	CharParent coinCP;
 	CharParent aadcCP;
 
 	Game_WarpJudge bgWJ;
@@ -39,7 +39,7 @@ public class Game_ItemBox : MonoBehaviour
 		socksCP = GameObject.Find ("CharParent_SocksC").GetComponent<CharParent> ();
 		glovesCP = GameObject.Find ("CharParent_GlovesC").GetComponent<CharParent> ();
 		furCP = GameObject.Find ("CharParent_FurC").GetComponent<CharParent> ();
-		warallCP = GameObject.Find ("CharParent_Coin").GetComponent<CharParent> ();
+		coinCP = GameObject.Find ("CharParent_Coin").GetComponent<CharParent> ();
 		aadcCP = GameObject.Find ("CharParent_DataChip").GetComponent<CharParent> ();
 
 		bgWJ = GameObject.Find ("BGParent_Main").GetComponent<Game_WarpJudge> ();
@@ -195,7 +195,7 @@ public class Game_ItemBox : MonoBehaviour
 			socksCP.SetText (Game_WarpJudge.socks.ToString (), 1, 1, 1);
 			glovesCP.SetText (Game_WarpJudge.gloves.ToString (), 1, 1, 1);
 			furCP.SetText (Game_WarpJudge.fur.ToString (), 1, 1, 1);
-			warallCP.SetText (Game_WarpJudge.coin.ToString ("D3"), 1, 1, 1);
+			coinCP.SetText (Game_WarpJudge.coin.ToString ("D3"), 1, 1, 1);
 			aadcCP.SetText (aadc.ToString ("D2"), 1, 1, 1);
 		} else {
 			this.gameObject.SetActive (false);
