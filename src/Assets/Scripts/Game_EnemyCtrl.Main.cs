@@ -200,7 +200,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				// 水平投影弾発生
 				if(enn!=29&&enn<71&&enz>0){
 					if(enz-envz<=0||ent==0){
-						GameObject ensh=enpEB.EnemyBorn(-1,73,enx,eny,0,false,Mathf.Round((w+h)/2),0,this.gameObject);
+						enpEB.EnemyBorn(-1,73,enx,eny,0,false,Mathf.Round((w+h)/2),0,this.gameObject);
 					}
 				}
 				// 画面外判定
@@ -519,7 +519,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					if(ena[2]==25||ena[2]==40||ena[2]==55||ena[2]==70||ena[2]==85||ena[2]==100||ena[2]==115){
 						soundM.sePlay(23,0.75f);
 						float angle=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx)*180/Mathf.PI; angle=Mathf.RoundToInt(angle+360)%360;
-						GameObject en=enpEB.EnemyBorn(-1,48,enx,eny,enz,false,angle,0,null);
+						enpEB.EnemyBorn(-1,48,enx,eny,enz,false,angle,0,null);
 					}else if(ena[2]==0){
 						ena[1]=1; ena[2]=120; eng=true;
 					}break;
@@ -582,7 +582,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					if(ena[2]==0){
 						soundM.sePlay(24,0.75f);
 						float angle=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx)*180/Mathf.PI; angle=Mathf.RoundToInt(angle+360)%360;
-						GameObject en=enpEB.EnemyBorn(-1,49,enx,eny,enz,false,angle,0,null);
+						enpEB.EnemyBorn(-1,49,enx,eny,enz,false,angle,0,null);
 						// 滞留型へ
 						ena[1]=1; ena[2]=100;
 					}break;
