@@ -36,8 +36,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case 56:
 			enBC.offset = new Vector2 (0, 0);
 			enBC.size = new Vector2 (14, 14);
-			x = x;
-			y = y;
 			enhitt [0] = 1;
 			enhitt [1] = 1;
 			break;
@@ -49,8 +47,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case 63:			// 小マロ（～橙）
 			enBC.offset = new Vector2 (0, 0);
 			enBC.size = new Vector2 (14, 14);
-			x = x;
-			y = y;
 			enhitt [0] = 0;
 			enhitt [1] = 1;
 			break;
@@ -106,8 +102,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			}
 			enBC.offset = new Vector2 (0, 0);
 			enBC.size = new Vector2 (14, 14);
-			x = x;
-			y = y;
 			enhitt [0] = 0;
 			enhitt [1] = 2;
 			break;
@@ -115,8 +109,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case 29:
 			enBC.offset = new Vector2 (0, 0);
 			enBC.size = new Vector2 (0, 0);
-			x = x;
-			y = y;
 			enhitt [0] = 0;
 			enhitt [1] = 0;
 			break;
@@ -125,14 +117,12 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				// 負（上向き）ブロック上にいるなら、オフセットを変更して下向きにする
 				enBC.offset = new Vector2 (0, -24);
 				enBC.size = new Vector2 (10, 46);
-				x = x;
 				y -= 6;
 				act0 = 1;
 			} else {
 				// それ以外なら、オフセットを変更して上向きにする
 				enBC.offset = new Vector2 (0, 24);
 				enBC.size = new Vector2 (10, 46);
-				x = x;
 				y += 6;
 				act0 = 0;
 			}
@@ -156,16 +146,12 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			}
 			enBC.offset = new Vector2 (0, 0);
 			enBC.size = new Vector2 (0, 0);
-			x = x;
-			y = y;
 			enhitt [0] = 0;
 			enhitt [1] = 0;
 			break;
 		case 22:		// バブル
 			enBC.offset = new Vector2 (0, 0);
 			enBC.size = new Vector2 (10, 10);
-			x = x;
-			y = y;
 			enhitt [0] = 1;
 			enhitt [1] = 0;
 			break;
@@ -174,8 +160,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case 25:		// 風火↓↑
 			enBC.offset = new Vector2 (0, 0);
 			enBC.size = new Vector2 (10, 10);
-			x = x;
-			y = y;
 			enhitt [0] = 1;
 			enhitt [1] = 0;
 			break;
@@ -186,8 +170,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			}
 			enBC.offset = new Vector2 (0, 0);
 			enBC.size = new Vector2 (14, 14);
-			x = x;
-			y = y;
 			enhitt [0] = 1;
 			enhitt [1] = 0;
 			break;
@@ -195,15 +177,12 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			enBC.offset = new Vector2 (0, 0);
 			enBC.size = new Vector2 (102, 102);
 			x -= 10;
-			y = y;
 			enhitt [0] = 1;
 			enhitt [1] = 1;
 			break;
 		case 31:		// ファイアブロス
 			enBC.offset = new Vector2 (0, 0);
 			enBC.size = new Vector2 (22, 22);
-			x = x;
-			y = y;
 			enhitt [0] = 1;
 			enhitt [1] = 1;
 			break;
@@ -211,8 +190,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 		case 34:		// 気球チョロプー
 			enBC.offset = new Vector2 (0, 0);
 			enBC.size = new Vector2 (46, 46);
-			x = x;
-			y = y;
 			enhitt [0] = 1;
 			enhitt [1] = 1;
 			break;
@@ -252,20 +229,16 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			enBC.offset = new Vector2 (0, 0);
 			if (act0 == 3f) {
 				enBC.size = new Vector2 (18, 38);
-				x = x;
 				y -= 28;
 			} else if (act0 == 1f) {
 				enBC.size = new Vector2 (18, 38);
-				x = x;
 				y += 28;
 			} else if (act0 == 2f) {
 				enBC.size = new Vector2 (38, 18);
 				x -= 28;
-				y = y;
 			} else {
 				enBC.size = new Vector2 (38, 18);
 				x += 28;
-				y = y;
 			}
 			if (act1 == 0) {
 				enhitt [0] = 1;
