@@ -456,30 +456,22 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 	
 	public Vector3 GetPos(){
 		// 敵の位置を返すメソッド
-		Vector3 enseigen;
-		enseigen = new Vector3 (enx, eny, enz);
-		return enseigen;
+		return new Vector3 (enx, eny, enz);
 	}
 	
 	public Vector3 GetVec(){
 		// 敵の速度を返すメソッド
-		Vector3 enseigen;
-		enseigen = new Vector3 (envx, envy, envz);
-		return enseigen;
+		return new Vector3 (envx, envy, envz);
 	}
 	
 	public Vector3 GetCVec(){
 		// 敵の角度を返すメソッド
-		Vector3 enseigen;
-		enseigen = new Vector3 (encvx, encvy, encvz);
-		return enseigen;
+		return new Vector3 (encvx, encvy, encvz);
 	}
 
 	public Vector3 GetOPos(int backt){
 		// xn個前の残像にあった位置を返すメソッド
-		Vector3 enseigen;
-		enseigen = new Vector3 (enox[backt], enoy[backt], enoz[backt]);
-		return enseigen;
+		return new Vector3 (enox[backt], enoy[backt], enoz[backt]);
 	}
 	
 	public int GetCol(int bnum){
