@@ -20,11 +20,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
         //拡大縮小を反映
         if (transform.localScale.x != 0.01f)
         {
-            w = (int)((float)w * transform.localScale.x * 100);
+            w = (int)(w * transform.localScale.x * 100);
         }
         if (transform.localScale.y != 0.01f)
         {
-            h = (int)((float)h * transform.localScale.y * 100);
+            h = (int)(h * transform.localScale.y * 100);
         }
         //ここまで
         if (col.gameObject.tag == "My")
@@ -293,15 +293,15 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
                                 //相手の敵キャラごとに処理を分ける
                                 if (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 35)
                                 {
-                                    tposz = 0.75f + (float)(Game_WarpJudge.gloves * 0.1f);
+                                    tposz = 0.75f + Game_WarpJudge.gloves * 0.1f;
                                 }
                                 else if (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 36)
                                 {
-                                    tposz = 1.125f + (float)(Game_WarpJudge.gloves * 0.1f);
+                                    tposz = 1.125f + Game_WarpJudge.gloves * 0.1f;
                                 }
                                 else if (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 37)
                                 {
-                                    tposz = 1.5f + (float)(Game_WarpJudge.gloves * 0.1f);
+                                    tposz = 1.5f + Game_WarpJudge.gloves * 0.1f;
                                 }
                                 else if (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 38)
                                 {
@@ -310,11 +310,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
                                 }
                                 else if (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 39)
                                 {
-                                    tposz = 0.875f + (float)(Game_WarpJudge.gloves * 0.1f);
+                                    tposz = 0.875f + Game_WarpJudge.gloves * 0.1f;
                                 }
                                 else if (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 40)
                                 {
-                                    tposz = 1.25f + (float)(Game_WarpJudge.gloves * 0.1f);
+                                    tposz = 1.25f + Game_WarpJudge.gloves * 0.1f;
                                 }
                                 else if (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 41)
                                 {
@@ -323,11 +323,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
                                 }
                                 else if (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 42)
                                 {
-                                    tposz = 1f + (float)(Game_WarpJudge.gloves * 0.1f);
+                                    tposz = 1f + Game_WarpJudge.gloves * 0.1f;
                                 }
                                 else if (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 43)
                                 {
-                                    tposz = 1.375f + (float)(Game_WarpJudge.gloves * 0.1f);
+                                    tposz = 1.375f + Game_WarpJudge.gloves * 0.1f;
                                 }
                                 else if (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 44)
                                 {
@@ -336,11 +336,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
                                 }
                                 else if (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 45 || (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 72 && col.gameObject.GetComponent<Game_EnemyCtrl>().GetAct(0) == 0))
                                 {
-                                    tposz = 1.125f + (float)(Game_WarpJudge.gloves * 0.1f);
+                                    tposz = 1.125f + Game_WarpJudge.gloves * 0.1f;
                                 }
                                 else if (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 46 || (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 72 && col.gameObject.GetComponent<Game_EnemyCtrl>().GetAct(0) == 1))
                                 {
-                                    tposz = 1.5f + (float)(Game_WarpJudge.gloves * 0.1f);
+                                    tposz = 1.5f + Game_WarpJudge.gloves * 0.1f;
                                 }
                                 else if (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 72 && col.gameObject.GetComponent<Game_EnemyCtrl>().GetAct(0) >= 2)
                                 {
@@ -349,7 +349,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
                                 }
                                 else if (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 47)
                                 {
-                                    tposz = 1f + (float)(Game_WarpJudge.gloves * 0.1f);
+                                    tposz = 1f + Game_WarpJudge.gloves * 0.1f;
                                 }
                                 DamageEnemy(col, tposz);
                             }
@@ -403,7 +403,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
                     eng = true;
                 }
             }
-            b = (int)Mathf.Max(Mathf.Round((float)((w + h) / 32)) - 1, 0); //ダメージポイントの個数
+            b = (int)Mathf.Max(Mathf.Round((w + h) / 32) - 1, 0); //ダメージポイントの個数
             GameObject dmB = enpEB.EnemyBorn(-1, 71, enx + px, eny + py, 0f, false, b, 0f, null); //ダメージポイント
         }
         else
@@ -516,7 +516,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
             }
             else
             {
-                b = (int)Mathf.Max(Mathf.Round((float)((w + h) / 32)) - 1, 0); //ダメージポイントの個数
+                b = (int)Mathf.Max(Mathf.Round((w + h) / 32) - 1, 0); //ダメージポイントの個数
                 GameObject dmB = enpEB.EnemyBorn(-1, 71, enx + px, eny + py, 0f, false, b, 0f, null); //ダメージポイント
                 
                 //一定確率でコインを落とす
