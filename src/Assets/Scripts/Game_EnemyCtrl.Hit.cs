@@ -55,7 +55,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
         }
         if (enn == 15 && ena[1] == 0) return; //地雷キャラの場合は落下完了後に判定を発生させる
 
-        if (Game_WarpJudge.gamef != 1 || Game_WarpJudge.pausef || Game_WarpJudge.iboxf || Game_WarpJudge.talkf == true) return; //一時停止中や会話中は処理しない
+        if (Game_WarpJudge.gamef != 1 || Game_WarpJudge.pausef || Game_WarpJudge.iboxf || Game_WarpJudge.talkf) return; //一時停止中や会話中は処理しない
 
         if (enn >= 39 && enn <= 41)
         {
@@ -205,7 +205,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
                     {//無敵時間中
                         if (enhitt[1] != 0)
                         {
-                            if (enhitt[1] == 2 || eng == true && enmutd <= 0) soundM.sePlay(33, 0.5f); //剣判定がない、地雷キャラの場合
+                            if (enhitt[1] == 2 || eng && enmutd <= 0) soundM.sePlay(33, 0.5f); //剣判定がない、地雷キャラの場合
                             else if (enmutd <= 0)
                             {
                                 soundM.sePlay(32, 0.75f);
@@ -247,7 +247,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
                                     myOB.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 1f);
                                     if (enhitt[0] >= 2)
                                     {//睡眠デバフを受ける敵キャラ
-                                        GameObject spOB = enpEB.EnemyBorn(-1, 74, Game_MyCtrl.myx, Game_MyCtrl.myy, Game_MyCtrl.myz, false, enhitt[0] - 2, 0f, null);
+                                        enpEB.EnemyBorn(-1, 74, Game_MyCtrl.myx, Game_MyCtrl.myy, Game_MyCtrl.myz, false, enhitt[0] - 2, 0f, null);
                                     }
                                 }
                                 else
@@ -278,7 +278,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
                 {
                     if (col.gameObject.GetComponent<Game_EnemyCtrl>().GetAct(1) == 1)
                     {//ダメージ判定中のとき
-                        if (enhitt[1] == 2 || eng == true && enmutd <= 0)
+                        if (enhitt[1] == 2 || eng && enmutd <= 0)
                         {//剣判定がない、地雷キャラの場合
                             soundM.sePlay(33, 0.5f);
                             if (35 <= col.gameObject.GetComponent<Game_EnemyCtrl>().enn && col.gameObject.GetComponent<Game_EnemyCtrl>().enn < 38 || col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 44) col.gameObject.GetComponent<Game_EnemyCtrl>().DestroyEnemy();
@@ -404,7 +404,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
                 }
             }
             b = (int)Mathf.Max(Mathf.Round((w + h) / 32) - 1, 0); //ダメージポイントの個数
-            GameObject dmB = enpEB.EnemyBorn(-1, 71, enx + px, eny + py, 0f, false, b, 0f, null); //ダメージポイント
+            enpEB.EnemyBorn(-1, 71, enx + px, eny + py, 0f, false, b, 0f, null); //ダメージポイント
         }
         else
         {
@@ -422,7 +422,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
                     {
                         soundM.sePlay(17, 0.75f);
                     }
-                    GameObject dmB = enpEB.EnemyBorn(-1, 71, enx + px, eny + py, 0f, false, 7f, 0f, null); //ダメージポイント
+                    enpEB.EnemyBorn(-1, 71, enx + px, eny + py, 0f, false, 7f, 0f, null); //ダメージポイント
                 }
 
                 bgWJ.DrawGuage(2);
@@ -476,7 +476,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
 
                     if (!Game_WarpJudge.sitemf[enn - 27])
                     {//売り切れでないなら
-                        GameObject gameB = enpEB.EnemyBorn(-1, 26, 170f, 190f, 0f, false, enn - 19, 0f, null); //アイテム
+                        enpEB.EnemyBorn(-1, 26, 170f, 190f, 0f, false, enn - 19, 0f, null); //アイテム
                     }
 
                     if (Game_WarpJudge.stage != 8)
@@ -485,24 +485,24 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
                         {
                             if (!Game_WarpJudge.sitemf[13])
                             {//売り切れでないなら
-                                GameObject gameB = enpEB.EnemyBorn(-1, 26, 230f, 190f, 0f, false, 21f, 0f, null); //アイテム
+                                enpEB.EnemyBorn(-1, 26, 230f, 190f, 0f, false, 21f, 0f, null); //アイテム
                             }
                         }
                         else if (enn == 31)
                         {
                             if (!Game_WarpJudge.sitemf[14])
                             {//売り切れでないなら
-                                GameObject gameB = enpEB.EnemyBorn(-1, 26, 230f, 190f, 0f, false, 22f, 0f, null); //アイテム
+                                enpEB.EnemyBorn(-1, 26, 230f, 190f, 0f, false, 22f, 0f, null); //アイテム
                             }
                         }
                         else
                         {
-                            GameObject gameB = enpEB.EnemyBorn(-1, 25, 230f, 190f, 0f, false, 0f, 0f, null); //コイン
+                            enpEB.EnemyBorn(-1, 25, 230f, 190f, 0f, false, 0f, 0f, null); //コイン
                         }
                     }
                     else
                     {
-                        GameObject gameB = enpEB.EnemyBorn(-1, 25, 230f, 190f, 0f, false, 0f, 0f, null); //コイン
+                        enpEB.EnemyBorn(-1, 25, 230f, 190f, 0f, false, 0f, 0f, null); //コイン
                     }
 
                 }
@@ -510,14 +510,14 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
             else if (58 <= enn && enn < 64)
             {
                 soundM.sePlay(17, 0.75f);
-                GameObject dmB = enpEB.EnemyBorn(-1, 71, enx + px, eny + py, 0f, false, 7f, 0f, null); //ダメージポイント
+                enpEB.EnemyBorn(-1, 71, enx + px, eny + py, 0f, false, 7f, 0f, null); //ダメージポイント
                 endie = true;
                 ena[2] = 60f;
             }
             else
             {
                 b = (int)Mathf.Max(Mathf.Round((w + h) / 32) - 1, 0); //ダメージポイントの個数
-                GameObject dmB = enpEB.EnemyBorn(-1, 71, enx + px, eny + py, 0f, false, b, 0f, null); //ダメージポイント
+                enpEB.EnemyBorn(-1, 71, enx + px, eny + py, 0f, false, b, 0f, null); //ダメージポイント
                 
                 //一定確率でコインを落とす
                 if (Random.Range(0, 15) == 0 || minusl == 128f)
@@ -525,17 +525,17 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
                     a = Random.Range(0, 61);
                     if (a == 0)
                     {//百円
-                        GameObject gameB = enpEB.EnemyBorn(-1, 25, enx + px, eny + py, 0f, false, 0f, 0f, null); //コイン
+                        enpEB.EnemyBorn(-1, 25, enx + px, eny + py, 0f, false, 0f, 0f, null); //コイン
                     }
                     else
                     {
                         if (a < 21)
                         {//十円
-                            GameObject gameB = enpEB.EnemyBorn(-1, 24, enx + px, eny + py, 0f, false, 0f, 0f, null); //コイン
+                            enpEB.EnemyBorn(-1, 24, enx + px, eny + py, 0f, false, 0f, 0f, null); //コイン
                         }
                         else
                         {//一円
-                            GameObject gameB = enpEB.EnemyBorn(-1, 23, enx + px, eny + py, 0f, false, 0f, 0f, null); //コイン
+                            enpEB.EnemyBorn(-1, 23, enx + px, eny + py, 0f, false, 0f, 0f, null); //コイン
                         }
                     }
                 }
