@@ -364,7 +364,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
     
     void DamageEnemy(Collider2D col, float minusl)
     {
-        int a, b;
+        int coinrnd, dmcn;
         //敵キャラにダメージ
         enlife -= minusl;
         if (enlife > 0)
@@ -403,8 +403,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
                     eng = true;
                 }
             }
-            b = (int)Mathf.Max(Mathf.Round((w + h) / 32) - 1, 0); //ダメージポイントの個数
-            enpEB.EnemyBorn(-1, 71, enx + px, eny + py, 0f, false, b, 0f, null); //ダメージポイント
+            dmcn = (int)Mathf.Max(Mathf.Round((w + h) / 32) - 1, 0); //ダメージポイントの個数
+            enpEB.EnemyBorn(-1, 71, enx + px, eny + py, 0f, false, dmcn, 0f, null); //ダメージポイント
         }
         else
         {
@@ -516,20 +516,20 @@ public partial class Game_EnemyCtrl : MonoBehaviour //敵キャラの様々な�
             }
             else
             {
-                b = (int)Mathf.Max(Mathf.Round((w + h) / 32) - 1, 0); //ダメージポイントの個数
-                enpEB.EnemyBorn(-1, 71, enx + px, eny + py, 0f, false, b, 0f, null); //ダメージポイント
+                dmcn = (int)Mathf.Max(Mathf.Round((w + h) / 32) - 1, 0); //ダメージポイントの個数
+                enpEB.EnemyBorn(-1, 71, enx + px, eny + py, 0f, false, dmcn, 0f, null); //ダメージポイント
                 
                 //一定確率でコインを落とす
                 if (Random.Range(0, 15) == 0 || minusl == 128f)
                 {
-                    a = Random.Range(0, 61);
-                    if (a == 0)
+                    coinrnd = Random.Range(0, 61);
+                    if (coinrnd == 0)
                     {//百円
                         enpEB.EnemyBorn(-1, 25, enx + px, eny + py, 0f, false, 0f, 0f, null); //コイン
                     }
                     else
                     {
-                        if (a < 21)
+                        if (coinrnd < 21)
                         {//十円
                             enpEB.EnemyBorn(-1, 24, enx + px, eny + py, 0f, false, 0f, 0f, null); //コイン
                         }
