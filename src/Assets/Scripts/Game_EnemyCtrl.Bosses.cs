@@ -5,7 +5,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 
 	void Boss2()
 	{
-		GameObject Obj;
 		int i;
 		float[] XY;
 
@@ -62,7 +61,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 
 						XY[0] = UnityEngine.Random.Range (4, (Game_StageInit.fldw * 2 - 3)) * 10;
 						XY[1] = UnityEngine.Random.Range (4, (Game_StageInit.fldh * 2 - 21)) * 10;
-						Obj = enpEB.EnemyBorn(-1,56,XY[0],XY[1],320,false,0,0,null);
+						enpEB.EnemyBorn(-1,56,XY[0],XY[1],320,false,0,0,null);
 					}
 				}
 				if( ena[2]==0 ){
@@ -77,7 +76,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					XY = new float[2];
 					XY[0] = Mathf.Atan2 (Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / 3.1415926535f;
 					XY[0] = Mathf.RoundToInt (XY[0] + 360) % 360;
-					Obj = enpEB.EnemyBorn(-1,57,enx,eny,enz,false,XY[0],0,null);
+					enpEB.EnemyBorn(-1,57,enx,eny,enz,false,XY[0],0,null);
 				}
 				if( ena[2]==0 ){
 					ena[1] = 0;
@@ -122,19 +121,16 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 
 	void Boss3()
 	{
-		GameObject Obj;
-		int i;
-
 		if (ent == 0) {
 			enlife = 6;
 			bgWJ.OnBoss(2,gameObject,6);
 
-			Obj = enpEB.EnemyBorn (-1, 58, 110, 190, 0, false, 0, 0, gameObject);
-			Obj = enpEB.EnemyBorn (-1, 59, 290, 190, 0, false, 0, 0, gameObject);
-			Obj = enpEB.EnemyBorn (-1, 60, 370, 110, 0, false, 0, 0, gameObject);
-			Obj = enpEB.EnemyBorn (-1, 61, 290, 30, 0, false, 0, 0, gameObject);
-			Obj = enpEB.EnemyBorn (-1, 62, 110, 30, 0, false, 0, 0, gameObject);
-			Obj = enpEB.EnemyBorn (-1, 63, 30, 110, 0, false, 0, 0, gameObject);
+			enpEB.EnemyBorn (-1, 58, 110, 190, 0, false, 0, 0, gameObject);
+			enpEB.EnemyBorn (-1, 59, 290, 190, 0, false, 0, 0, gameObject);
+			enpEB.EnemyBorn (-1, 60, 370, 110, 0, false, 0, 0, gameObject);
+			enpEB.EnemyBorn (-1, 61, 290, 30, 0, false, 0, 0, gameObject);
+			enpEB.EnemyBorn (-1, 62, 110, 30, 0, false, 0, 0, gameObject);
+			enpEB.EnemyBorn (-1, 63, 30, 110, 0, false, 0, 0, gameObject);
 
 			encvx = 0;
 			encvy = 0;
@@ -174,18 +170,18 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 
 				if( enlife <= 0 ){
 					soundM.sePlay(22,0.75f);
-					Obj = enpEB.EnemyBorn (-1, 71, enx + px, eny + py, 0, false, 7, 0, null);
+					enpEB.EnemyBorn (-1, 71, enx + px, eny + py, 0, false, 7, 0, null);
 					bgWJ.DrawGuage(2);
 
 					endie = true;
 
 					//クリアフラグ消化
 					if( Game_WarpJudge.sitemf[enn-27]==false ){
-						Obj = enpEB.EnemyBorn(-1,26,170,190,0,false,enn-19,0,null);
+						enpEB.EnemyBorn(-1,26,170,190,0,false,enn-19,0,null);
 					}
 
 					//ポイント
-					Obj = enpEB.EnemyBorn(-1,25,230,190,0,false,0,0,null);
+					enpEB.EnemyBorn(-1,25,230,190,0,false,0,0,null);
 
 					DestroyEnemy();
 				}
@@ -197,9 +193,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 
 	void Boss4()
 	{
-		GameObject Obj;
 		float r;
-		int i;
 
 		if (ent == 0) {
 			enlife = 30;
@@ -392,22 +386,22 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					if( ena[1]==3 ){
 						if( Mathf.Abs(Game_MyCtrl.myy - eny) > Mathf.Abs(Game_MyCtrl.myx - enx) ){
 							if( Game_MyCtrl.myy - eny < 0 ){
-								Obj = enpEB.EnemyBorn(-1,67,enx,eny,enz,false,3,0,gameObject);
+								enpEB.EnemyBorn(-1,67,enx,eny,enz,false,3,0,gameObject);
 							}else{
-								Obj = enpEB.EnemyBorn(-1,67,enx,eny,enz,false,1,0,gameObject);
+								enpEB.EnemyBorn(-1,67,enx,eny,enz,false,1,0,gameObject);
 							}
 
 						}else{
 							if( Game_MyCtrl.myx - enx < 0 ){
-								Obj = enpEB.EnemyBorn(-1,67,enx,eny,enz,false,2,0,gameObject);
+								enpEB.EnemyBorn(-1,67,enx,eny,enz,false,2,0,gameObject);
 							}else{
-								Obj = enpEB.EnemyBorn(-1,67,enx,eny,enz,false,0,0,gameObject);
+								enpEB.EnemyBorn(-1,67,enx,eny,enz,false,0,0,gameObject);
 							}
 						}
 					}else{
 						r = Mathf.Atan2 (Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / 3.1415926535f;
 						r = Mathf.RoundToInt (r + 360) % 360;
-						Obj = enpEB.EnemyBorn(-1,68,enx,eny,enz,false,r,0,null);
+						enpEB.EnemyBorn(-1,68,enx,eny,enz,false,r,0,null);
 					}
 				}else if( ena[2]==0 ){
 					ena[1] = 0;
@@ -464,7 +458,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 
 	void Boss5()
 	{
-		GameObject Obj;
 		int i;
 		int r;
 		float XY;
@@ -567,7 +560,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						soundM.sePlay(28,0.75f);
 						XY = Mathf.Atan2 (Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / 3.1415926535f;
 						XY = Mathf.RoundToInt (XY + 360) % 360;
-						Obj = enpEB.EnemyBorn(-1,55,enx,eny,enz,false,XY,0,null);
+						enpEB.EnemyBorn(-1,55,enx,eny,enz,false,XY,0,null);
 					}
 				}
 
@@ -637,7 +630,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			case 4:
 				if( encvz == -0.125f ){
 					soundM.sePlay(29,0.75f);
-					Obj = enpEB.EnemyBorn(-1,64,enx,eny,enz,false,0,0,null);
+					enpEB.EnemyBorn(-1,64,enx,eny,enz,false,0,0,null);
 				}else if( encvz == 0 ){
 					ena[2]--;
 					if( ena[2] > 0 ){
@@ -664,8 +657,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					soundM.sePlay(8,0.75f);
 					for( i=0; i<24; i+=2 ){
 						//ここに弾き出し
-						Obj = enpEB.EnemyBorn(-1,37,enx+px,eny+py,enz,false,i * 15,0,null);
-						Obj = enpEB.EnemyBorn(-1,35,enx+px,eny+py,enz,false,(i+1)*15,0,null);
+						enpEB.EnemyBorn(-1,37,enx+px,eny+py,enz,false,i * 15,0,null);
+						enpEB.EnemyBorn(-1,35,enx+px,eny+py,enz,false,(i+1)*15,0,null);
 					}
 
 					ena[1] = 0;
