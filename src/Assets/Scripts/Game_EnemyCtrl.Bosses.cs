@@ -74,7 +74,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				if( ena[2]%30==29 ){
 					soundM.sePlay(25,0.75f);
 					XY = new float[2];
-					XY[0] = Mathf.Atan2 (Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / 3.1415926535f;
+					XY[0] = Mathf.Atan2 (Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / Mathf.PI;
 					XY[0] = Mathf.RoundToInt (XY[0] + 360) % 360;
 					enpEB.EnemyBorn(-1,57,enx,eny,enz,false,XY[0],0,null);
 				}
@@ -399,7 +399,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 							}
 						}
 					}else{
-						r = Mathf.Atan2 (Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / 3.1415926535f;
+						r = Mathf.Atan2 (Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / Mathf.PI;
 						r = Mathf.RoundToInt (r + 360) % 360;
 						enpEB.EnemyBorn(-1,68,enx,eny,enz,false,r,0,null);
 					}
@@ -558,7 +558,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				if( ena[1]==2 ){
 					if( ena[2]%30==29 ){
 						soundM.sePlay(28,0.75f);
-						XY = Mathf.Atan2 (Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / 3.1415926535f;
+						XY = Mathf.Atan2 (Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / Mathf.PI;
 						XY = Mathf.RoundToInt (XY + 360) % 360;
 						enpEB.EnemyBorn(-1,55,enx,eny,enz,false,XY,0,null);
 					}
