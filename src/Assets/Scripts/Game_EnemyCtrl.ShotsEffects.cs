@@ -3,7 +3,6 @@ using UnityEngine;
 public partial class Game_EnemyCtrl : MonoBehaviour {
 
     void Shot1() {
-        GameObject bullet;
         int i;
 
         if (ent == 0) {
@@ -56,14 +55,14 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                 switch (enn) {
                     case 64: {
                     //火球
-                        bullet = enpEB.EnemyBorn(-1, 65, enx + px, eny + py, enz, false, 0f, 0f, null);
+                        enpEB.EnemyBorn(-1, 65, enx + px, eny + py, enz, false, 0f, 0f, null);
 
                         break;
                     }
                     case 66: {
                     //残り火
                         for (i = 0; i < 8; i++) {
-                            bullet = enpEB.EnemyBorn(-1, 37, enx + px, eny + py, enz, false, i * 45, 0f, null);
+                            enpEB.EnemyBorn(-1, 37, enx + px, eny + py, enz, false, i * 45, 0f, null);
                         }
                         break;
                     }
@@ -112,7 +111,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     }
 
     void BBall() {
-        GameObject bullet;
         float spe = 0f;
 
         if (ent == 0) {
@@ -195,7 +193,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             }
 
             if (600 <= ent) {//寿命
-                bullet = enpEB.EnemyBorn(-1, 71, enx + px, eny + py, enz, false, 0f, 0f, null);
+                enpEB.EnemyBorn(-1, 71, enx + px, eny + py, enz, false, 0f, 0f, null);
                 DestroyEnemy();
                 return;
             }
@@ -203,7 +201,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     }
 
     void Laser() {
-        GameObject bullet;
         int i;
         float[] va = new float[3];
 
@@ -250,9 +247,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 
             //影の生成
             if (ena[1] == 0f) {
-                bullet = enpEB.EnemyBorn(-1, 69, enx + 0, eny + 0,
+                enpEB.EnemyBorn(-1, 69, enx + 0, eny + 0,
                     enz, false, ena[0], 1f, this.gameObject);
-                bullet = enpEB.EnemyBorn(-1, 69, enx + 0, eny + 0,
+                enpEB.EnemyBorn(-1, 69, enx + 0, eny + 0,
                     enz, false, ena[0], 2f, this.gameObject);
             }
         }
@@ -328,7 +325,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     }
 
     void Ittaikan() {
-        GameObject bullet;
         int i,j;
         float[] va = new float[3];
 
@@ -588,7 +584,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                         //1f前のフィールドに到着した場合
                         for (j = 0; j < 2; j++) {
                             for (i = 0; i < 12; i++) {
-                                bullet = enpEB.EnemyBorn(-1, 70, enx + px, eny + py,
+                                enpEB.EnemyBorn(-1, 70, enx + px, eny + py,
                                     enz, false, (i + 12) % 24 * 15 + 7.5f, j * 1.25f + 2.25f, null);
                             }
                         }
@@ -597,7 +593,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                         //天球そのまま
                         for (j = 0; j < 2; j++) {
                             for (i = 0; i < 12; i++) {
-                                bullet = enpEB.EnemyBorn(-1, 70, enx + px, eny + py,
+                                enpEB.EnemyBorn(-1, 70, enx + px, eny + py,
                                     enz, false, i % 24 * 15 + 7.5f, j * 1.25f + 2.25f, null);
                             }
                         }
@@ -614,7 +610,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                         //1f前のフィールドに到着した場合
                         for (j = 0; j < 2; j++) {
                             for (i = 0; i < 12; i++) {
-                                bullet = enpEB.EnemyBorn(-1, 70, enx + px, eny + py,
+                                enpEB.EnemyBorn(-1, 70, enx + px, eny + py,
                                     enz, false, (i + 6) % 24 * 15 + 7.5f, j * 1.25f + 2.25f, null);
                             }
                         }
@@ -623,7 +619,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                         //天球＋90
                         for (j = 0; j < 2; j++) {
                             for (i = 0; i < 12; i++) {
-                                bullet = enpEB.EnemyBorn(-1, 70, enx + px, eny + py,
+                                enpEB.EnemyBorn(-1, 70, enx + px, eny + py,
                                     enz, false, (i + 18) % 24 * 15 + 7.5f, j * 1.25f + 2.25f, null);
                             }
                         }
