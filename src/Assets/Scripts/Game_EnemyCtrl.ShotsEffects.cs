@@ -98,11 +98,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
         if (!endie) {
             ena[2] --;
             if (54 < ena[2]) {//伸びる
-                base.transform.localScale = new Vector3(0.01f, -(ena[2] - 60f) * 0.01f / 5f, 1f);
+                transform.localScale = new Vector3(0.01f, -(ena[2] - 60f) * 0.01f / 5f, 1f);
             } else if (5 < ena[2]) {//全開
-                base.transform.localScale = new Vector3(0.01f, 0.01f, 1f);
+                transform.localScale = new Vector3(0.01f, 0.01f, 1f);
             } else if (0 < ena[2]) {//縮む
-                base.transform.localScale = new Vector3(0.01f, (ena[2] - 1f) * 0.01f / 5f, 1f);
+                transform.localScale = new Vector3(0.01f, (ena[2] - 1f) * 0.01f / 5f, 1f);
             } else if (ena[2] == 0) {
                 DestroyEnemy();
                 return;
