@@ -460,7 +460,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 	{
 		int i;
 		int r;
-		float XY;
+		float angle;
 
 		if (ent == 0) {
 			enlife = 30;
@@ -558,9 +558,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				if( ena[1]==2 ){
 					if( ena[2]%30==29 ){
 						soundM.sePlay(28,0.75f);
-						XY = Mathf.Atan2 (Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / Mathf.PI;
-						XY = Mathf.RoundToInt (XY + 360) % 360;
-						enpEB.EnemyBorn(-1,55,enx,eny,enz,false,XY,0,null);
+						angle = Mathf.Atan2 (Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / Mathf.PI;
+						angle = Mathf.RoundToInt (angle + 360) % 360;
+						enpEB.EnemyBorn(-1,55,enx,eny,enz,false,angle,0,null);
 					}
 				}
 
@@ -602,9 +602,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				ena[2]--;
 				if( ena[2]==120 ){
 					soundM.sePlay(25,0.75f);
-					XY = Mathf.Atan2 (Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx);
-					encvx = Mathf.Cos (XY) * 10;
-					encvy = Mathf.Sin (XY) * 10;
+					angle = Mathf.Atan2 (Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx);
+					encvx = Mathf.Cos (angle) * 10;
+					encvy = Mathf.Sin (angle) * 10;
 				}else if( ena[2]==60 ){
 					encvx = encvx/10*8;
 					encvy = encvy/10*8;
