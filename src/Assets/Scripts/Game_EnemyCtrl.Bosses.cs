@@ -85,7 +85,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				break;
 			}
 
-			//n動
+			//移動
 			envx += encvx;
 			envy += encvy;
 			envz += encvz;
@@ -100,7 +100,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				envz = 0;
 			}
 		} else {
-			//n動
+			//移動
 			envx += encvx;
 			envy += encvy;
 			envz += encvz;
@@ -419,7 +419,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				encvz = -6.5f;
 			}
 
-			//n動
+			//移動
 			envx += encvx;
 			envy += encvy;
 			envz += encvz;
@@ -438,7 +438,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				envz = 0;
 			}
 		} else {
-			//n動
+			//移動
 			envx += encvx;
 			envy += encvy;
 			envz += encvz;
@@ -676,7 +676,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				encvz = -6.5f;
 			}
 
-			//n動
+			//移動
 			envx += encvx;
 			envy += encvy;
 			envz += encvz;
@@ -695,7 +695,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				envz = 0;
 			}
 		} else {
-			//n動
+			//移動
 			envx += encvx;
 			envy += encvy;
 			envz += encvz;
