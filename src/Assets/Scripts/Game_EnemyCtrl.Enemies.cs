@@ -19,7 +19,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
         envx = 0;
         envy = 0;
         envz = 0;
-        GameObject obj;
         switch ((int)ena[1]) {
             case 0:
                 anit = (anit + 1) % 32;
@@ -84,15 +83,15 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                         soundM.sePlay(10, 0.75f);
                         if (Mathf.Abs(Game_MyCtrl.myy - eny) > Mathf.Abs(Game_MyCtrl.myx - enx)) {
                             if (Game_MyCtrl.myy - eny < 0) {
-                                obj = enpEB.EnemyBorn(-1, 42, enx, eny, enz, false, 3, 0, gameObject);
+                                enpEB.EnemyBorn(-1, 42, enx, eny, enz, false, 3, 0, gameObject);
                             } else {
-                                obj = enpEB.EnemyBorn(-1, 42, enx, eny, enz, false, 1, 0, gameObject);
+                                enpEB.EnemyBorn(-1, 42, enx, eny, enz, false, 1, 0, gameObject);
                             }
                         } else {
                             if (Game_MyCtrl.myx - enx < 0) {
-                                obj = enpEB.EnemyBorn(-1, 42, enx, eny, enz, false, 2, 0, gameObject);
+                                enpEB.EnemyBorn(-1, 42, enx, eny, enz, false, 2, 0, gameObject);
                             } else {
-                                obj = enpEB.EnemyBorn(-1, 42, enx, eny, enz, false, 0, 0, gameObject);
+                                enpEB.EnemyBorn(-1, 42, enx, eny, enz, false, 0, 0, gameObject);
                             }
                         }
                     } else if (ena[2] == 0) {
@@ -357,7 +356,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
         envx = 0;
         envy = 0;
         envz = 0;
-        GameObject obj;
         float ang_;
         switch ((int)ena[1]) {
             case 0:
@@ -396,14 +394,14 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                         ang_ = Mathf.RoundToInt(ang_ + 360) % 360;
                         if (UnityEngine.Random.Range(0, 2) == 0) {
                             soundM.sePlay(25, 0.75f);
-                            obj = enpEB.EnemyBorn(-1, 50, enx, eny, enz, false, ang_);
+                            enpEB.EnemyBorn(-1, 50, enx, eny, enz, false, ang_);
                         } else {
                             soundM.sePlay(27, 0.75f);
-                            obj = enpEB.EnemyBorn(-1, 52, enx, eny, enz, false, (ang_ + 300) % 360);
-                            obj = enpEB.EnemyBorn(-1, 52, enx, eny, enz, false, (ang_ + 330) % 360);
-                            obj = enpEB.EnemyBorn(-1, 52, enx, eny, enz, false, ang_);
-                            obj = enpEB.EnemyBorn(-1, 52, enx, eny, enz, false, (ang_ + 30) % 360);
-                            obj = enpEB.EnemyBorn(-1, 52, enx, eny, enz, false, (ang_ + 60) % 360);
+                            enpEB.EnemyBorn(-1, 52, enx, eny, enz, false, (ang_ + 300) % 360);
+                            enpEB.EnemyBorn(-1, 52, enx, eny, enz, false, (ang_ + 330) % 360);
+                            enpEB.EnemyBorn(-1, 52, enx, eny, enz, false, ang_);
+                            enpEB.EnemyBorn(-1, 52, enx, eny, enz, false, (ang_ + 30) % 360);
+                            enpEB.EnemyBorn(-1, 52, enx, eny, enz, false, (ang_ + 60) % 360);
                         }
                     } else if (ena[2] == 0) {
                         ena[1] = 1;
@@ -449,7 +447,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
         }
         envx = 0;
         envy = 0;
-        GameObject obj;
         float ang_;
         switch ((int)ena[1]) {
             case 0:
@@ -498,7 +495,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                         soundM.sePlay(6, 0.75f);
                         ang_ = Mathf.Atan2(Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / Mathf.PI;
                         ang_ = Mathf.RoundToInt(ang_ + 360) % 360;
-                        obj = enpEB.EnemyBorn(-1, 53, enx, eny, enz, false, ang_);
+                        enpEB.EnemyBorn(-1, 53, enx, eny, enz, false, ang_);
                     } else if (ena[2] == 0) {
                         ena[1] = 0;
                         ena[2] = 105;
@@ -677,7 +674,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
         envx = 0;
         envy = 0;
         envz = 0;
-        GameObject obj;
         switch ((int)ena[1]) {
             case 0:
                 anit = (anit + 1) % 20;
@@ -704,7 +700,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                     }
                     if (ena[2] == 0) {
                         soundM.sePlay(12, 0.75f);
-                        obj = enpEB.EnemyBorn(-1, 72, enx + px, eny + py, enz, false, 2);
+                        enpEB.EnemyBorn(-1, 72, enx + px, eny + py, enz, false, 2);
                         DestroyEnemy();
                     }
                     break;
@@ -774,19 +770,18 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             ena[2]--;
             if (ena[2] == 0) {
                 soundM.sePlay(22, 0.375f);
-                GameObject obj;
                 switch ((int)ena[0]) {
                     case 0:
-                        obj = enpEB.EnemyBorn(-1, 53, enx, eny - 26, enz, false, 270);
+                        enpEB.EnemyBorn(-1, 53, enx, eny - 26, enz, false, 270);
                         break;
                     case 1:
-                        obj = enpEB.EnemyBorn(-1, 53, enx, eny + 26, enz, false, 90);
+                        enpEB.EnemyBorn(-1, 53, enx, eny + 26, enz, false, 90);
                         break;
                     case 2:
-                        obj = enpEB.EnemyBorn(-1, 53, enx - 26, eny, enz, false, 180);
+                        enpEB.EnemyBorn(-1, 53, enx - 26, eny, enz, false, 180);
                         break;
                     case 3:
-                        obj = enpEB.EnemyBorn(-1, 53, enx + 26, eny, enz, false, 0);
+                        enpEB.EnemyBorn(-1, 53, enx + 26, eny, enz, false, 0);
                         break;
                 }
                 ena[2] = UnityEngine.Random.Range(0, 10) * 6 + 60;
@@ -849,7 +844,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
         enSR.sprite = Item_Chr[anic];
     }
     void Boss1() {
-        GameObject obj;
         float[] ang_ = new float[2] { 0, 0 };
         if (ent == 0) {
             enlife = 30f;
@@ -901,9 +895,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                         soundM.sePlay(28, 0.75f);
                         ang_[0] = Mathf.Atan2(Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / Mathf.PI;
                         ang_[0] = Mathf.RoundToInt(ang_[0] + 360) % 360;
-                        obj = enpEB.EnemyBorn(-1, 55, enx, eny, enz, false, (ang_[0] + 330) % 360);
-                        obj = enpEB.EnemyBorn(-1, 55, enx, eny, enz, false, ang_[0]);
-                        obj = enpEB.EnemyBorn(-1, 55, enx, eny, enz, false, (ang_[0] + 30) % 360);
+                        enpEB.EnemyBorn(-1, 55, enx, eny, enz, false, (ang_[0] + 330) % 360);
+                        enpEB.EnemyBorn(-1, 55, enx, eny, enz, false, ang_[0]);
+                        enpEB.EnemyBorn(-1, 55, enx, eny, enz, false, (ang_[0] + 30) % 360);
                     } else if (ena[2] == 0) {
                         ena[1] = 2;
                         ena[2] = 40;
