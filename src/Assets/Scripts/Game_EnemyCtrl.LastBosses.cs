@@ -7,7 +7,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 	// ボス００６
 	private void Boss6(){
 
-		GameObject GO_Child;
 		int loop_i = 0;
 		float[] nums = new float[2];
 
@@ -333,9 +332,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						soundM.sePlay(30, 0.75f);
 						nums[0] = Mathf.Atan2((Game_MyCtrl.myy - eny), (Game_MyCtrl.myx - enx)) * 180.0f/Mathf.PI;
 						nums[0] = (Mathf.RoundToInt(nums[0] + 360) % 360);
-						GO_Child = enpEB.EnemyBorn(-1, 69, enx, eny, enz, false, ((nums[0] - 60) + 360) % 360, 0.0f, null);
-						GO_Child = enpEB.EnemyBorn(-1, 69, enx, eny, enz, false, nums[0], 0.0f, null);
-						GO_Child = enpEB.EnemyBorn(-1, 69, enx, eny, enz, false, (nums[0] + 60) % 360, 0.0f, null);
+						enpEB.EnemyBorn(-1, 69, enx, eny, enz, false, ((nums[0] - 60) + 360) % 360, 0.0f, null);
+						enpEB.EnemyBorn(-1, 69, enx, eny, enz, false, nums[0], 0.0f, null);
+						enpEB.EnemyBorn(-1, 69, enx, eny, enz, false, (nums[0] + 60) % 360, 0.0f, null);
 					}
 
 					// 移動を止める
@@ -362,7 +361,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						soundM.sePlay(7, 0.75f);
 						nums[0] = Mathf.Atan2((Game_MyCtrl.myy - eny), (Game_MyCtrl.myx - enx)) * 180.0f/Mathf.PI;
 						nums[0] = (Mathf.RoundToInt(nums[0] + 360) % 360);
-						GO_Child = enpEB.EnemyBorn(-1, 35, enx, eny, enz, false, nums[0], 0.0f, null);
+						enpEB.EnemyBorn(-1, 35, enx, eny, enz, false, nums[0], 0.0f, null);
 					}
 					break;
 				case 6:
@@ -381,7 +380,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						soundM.sePlay(7, 0.75f);
 						nums[0] = Random.Range(0, 72);
 						for(loop_i = 0;loop_i < 5;loop_i++){
-							GO_Child = enpEB.EnemyBorn(-1, 35, enx + px, eny + py, enz, false, (loop_i * 72) + nums[0], 0.0f, null);
+							enpEB.EnemyBorn(-1, 35, enx + px, eny + py, enz, false, (loop_i * 72) + nums[0], 0.0f, null);
 						}
 					}
 
@@ -441,7 +440,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 	// ボス００７
 	private void Boss7(){
 
-		GameObject GO_Child;
 		int loop_i = 0;
 		int loop_j = 0;
 		float[] nums = new float[2];
@@ -648,7 +646,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						soundM.sePlay(30, 0.75f);
 						nums[0] = Mathf.Atan2((Game_MyCtrl.myy - eny), (Game_MyCtrl.myx - enx)) * 180.0f/Mathf.PI;
 						nums[0] = (Mathf.RoundToInt(nums[0] + 360) % 360);
-						GO_Child = enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, nums[0] + 360, 4, null);
+						enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, nums[0] + 360, 4, null);
 					}
 
 					if(ena[2] == 0){
@@ -664,7 +662,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						soundM.sePlay(30, 0.75f);
 						nums[0] = Mathf.Atan2((Game_MyCtrl.myy - eny), (Game_MyCtrl.myx - enx)) * 180.0f/Mathf.PI;
 						nums[0] = (Mathf.RoundToInt(nums[0] + 360) % 360);
-						GO_Child = enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, nums[0], 4, null);
+						enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, nums[0], 4, null);
 					}
 
 					if(ena[2] == 0){
@@ -679,7 +677,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					if(ena[2] == 60 || ena[2] == 110 || ena[2] == 160){
 						soundM.sePlay(30, 0.75f);
 						for(loop_i = 0;loop_i < 24;loop_i++){
-							GO_Child = enpEB.EnemyBorn(-1, 70, enx + px, eny + py, enz, false, loop_i * 15, 4, null);
+							enpEB.EnemyBorn(-1, 70, enx + px, eny + py, enz, false, loop_i * 15, 4, null);
 						}
 					}
 
@@ -694,8 +692,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					// 弾
 					if(ena[2] < 120 && ena[2] % 3 == 2){
 						soundM.sePlay(30, 0.75f);
-						GO_Child = enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, 90, 6, null);
-						GO_Child = enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, 270, 6, null);
+						enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, 90, 6, null);
+						enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, 270, 6, null);
 					}
 
 					// 移動開始
@@ -726,7 +724,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						soundM.sePlay(30, 0.75f);
 						nums[0] = Random.Range(0, 30);
 						for(loop_i = 0;loop_i < 12;loop_i++){
-							GO_Child = enpEB.EnemyBorn(-1, 70, enx + px, eny + py, enz, false, (loop_i * 30.0f) + nums[0]+720, 4, null);
+							enpEB.EnemyBorn(-1, 70, enx + px, eny + py, enz, false, (loop_i * 30.0f) + nums[0]+720, 4, null);
 						}
 					}
 
@@ -744,11 +742,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						soundM.sePlay(30, 0.75f);
 						nums[0] = Mathf.Atan2((Game_MyCtrl.myy - eny), (Game_MyCtrl.myx - enx)) * 180.0f/Mathf.PI;
 						nums[0] = (Mathf.RoundToInt(nums[0] + 360) % 360);
-						GO_Child = enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, ((nums[0] - 60) + 360) % 360, 5, null);
-						GO_Child = enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, ((nums[0] - 30) + 360) % 360, 5.5f, null);
-						GO_Child = enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, nums[0], 6, null);
-						GO_Child = enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, (nums[0] + 30) % 360, 5.5f, null);
-						GO_Child = enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, (nums[0] + 60) % 360, 5, null);
+						enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, ((nums[0] - 60) + 360) % 360, 5, null);
+						enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, ((nums[0] - 30) + 360) % 360, 5.5f, null);
+						enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, nums[0], 6, null);
+						enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, (nums[0] + 30) % 360, 5.5f, null);
+						enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, (nums[0] + 60) % 360, 5, null);
 					}
 
 					// 移動停止
@@ -765,7 +763,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						soundM.sePlay(30, 0.75f);
 						nums[0] = Mathf.Atan2((Game_MyCtrl.myy - eny), (Game_MyCtrl.myx - enx)) * 180.0f/Mathf.PI;
 						nums[0] = (Mathf.RoundToInt(nums[0] + 360) % 360);
-						GO_Child = enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, nums[0] + 1080, 4, null);
+						enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, nums[0] + 1080, 4, null);
 						encvx = 0.0f;
 						encvy = 0.0f;
 					}
@@ -788,7 +786,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						else{
 							nums[1] = 90 - ((ena[2] - 2) / 3) % 10 * 9;
 						}
-						GO_Child = enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, Mathf.RoundToInt(nums[0] + nums[1] - 45 + 360) % 360, 2.5f, null);
+						enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, Mathf.RoundToInt(nums[0] + nums[1] - 45 + 360) % 360, 2.5f, null);
 					}
 
 					// 移動停止
@@ -804,9 +802,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					if(ena[2] < 180 && ena[2] % 3 == 2){
 						soundM.sePlay(30, 0.75f);
 						nums[0] = ((ena[2] - 2) * 4) % 360;
-						GO_Child = enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, nums[0], 6, null);
+						enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, nums[0], 6, null);
 						if(nums[0] % 180 != 0){
-							GO_Child = enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, 360 - nums[0], 6, null);
+							enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, 360 - nums[0], 6, null);
 						}
 					}
 
@@ -832,7 +830,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					if(ena[2] % 3 == 2){
 						soundM.sePlay(30, 0.75f);
 						for(loop_i = 0;loop_i < 3;loop_i++){
-							GO_Child = enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, Random.Range(0, 360), 4.5f, null);
+							enpEB.EnemyBorn(-1, 70, enx, eny, enz, false, Random.Range(0, 360), 4.5f, null);
 						}
 					}
 
@@ -872,7 +870,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				else if(ena[2] >= 180){
 					enSR.color = new Color(1.0f, 1.0f, 1.0f, Mathf.Min(1.0f, (ena[2] - 180) / 255));
 					if((int)ena[2] % 4 == 0){
-						GO_Child = enpEB.EnemyBorn(-1, 71, enx + px + Random.Range(-24, 25), eny + py + Random.Range(-28, 29), enz, false, 0.0f, 0.0f, null);
+						enpEB.EnemyBorn(-1, 71, enx + px + Random.Range(-24, 25), eny + py + Random.Range(-28, 29), enz, false, 0.0f, 0.0f, null);
 					}
 				}
 			}
@@ -898,7 +896,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						enSR.color = new Color(1.0f, 1.0f, 1.0f, Mathf.Min(1.0f, (ena[2] - 180) / 255));
 						if((int)ena[2] % 4 == 0){
 							for(loop_j = 0;loop_j < 4;loop_j++){
-								GO_Child = enpEB.EnemyBorn(-1, 71, Random.Range(40, ((Game_StageInit.fldw * 2) - 3) * 10), Random.Range(40, ((Game_StageInit.fldh * 2) - 3) * 10), 0.0f, false, 1.0f, 0.0f, null);
+								enpEB.EnemyBorn(-1, 71, Random.Range(40, ((Game_StageInit.fldw * 2) - 3) * 10), Random.Range(40, ((Game_StageInit.fldh * 2) - 3) * 10), 0.0f, false, 1.0f, 0.0f, null);
 							}
 						}
 					}
