@@ -328,14 +328,14 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             if (ena[2] >= 360) {
                 ena[2] -= 360;
             }
-            var enr_ = ena[0] + Mathf.Cos(ena[2] * Mathf.PI / 180) * 40;
-            var ent_ = ena[1] + Mathf.Sin(ena[2] * Mathf.PI / 180) * 40;
-            encvx = enr_ - enx;
-            encvy = ent_ - eny;
+            var newx = ena[0] + Mathf.Cos(ena[2] * Mathf.PI / 180) * 40;
+            var newy = ena[1] + Mathf.Sin(ena[2] * Mathf.PI / 180) * 40;
+            encvx = newx - enx;
+            encvy = newy - eny;
             envx = encvx;
             envy = encvy;
-            enx = enr_;
-            eny = ent_;
+            enx = newx;
+            eny = newy;
             enz += envz;
             if (enz < 0) {
                 enz = 0;
@@ -844,7 +844,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
         enSR.sprite = Item_Chr[anic];
     }
     void Boss1() {
-        float[] ang_ = new float[2] { 0, 0 };
+        float[] nums = new float[2] { 0, 0 };
         if (ent == 0) {
             enlife = 30f;
             bgWJ.OnBoss(0, gameObject, 30f);
@@ -893,18 +893,18 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                 case 1:
                     if (ena[2] == 80) {
                         soundM.sePlay(28, 0.75f);
-                        ang_[0] = Mathf.Atan2(Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / Mathf.PI;
-                        ang_[0] = Mathf.RoundToInt(ang_[0] + 360) % 360;
-                        enpEB.EnemyBorn(-1, 55, enx, eny, enz, false, (ang_[0] + 330) % 360);
-                        enpEB.EnemyBorn(-1, 55, enx, eny, enz, false, ang_[0]);
-                        enpEB.EnemyBorn(-1, 55, enx, eny, enz, false, (ang_[0] + 30) % 360);
+                        nums[0] = Mathf.Atan2(Game_MyCtrl.myy - eny, Game_MyCtrl.myx - enx) * 180 / Mathf.PI;
+                        nums[0] = Mathf.RoundToInt(nums[0] + 360) % 360;
+                        enpEB.EnemyBorn(-1, 55, enx, eny, enz, false, (nums[0] + 330) % 360);
+                        enpEB.EnemyBorn(-1, 55, enx, eny, enz, false, nums[0]);
+                        enpEB.EnemyBorn(-1, 55, enx, eny, enz, false, (nums[0] + 30) % 360);
                     } else if (ena[2] == 0) {
                         ena[1] = 2;
                         ena[2] = 40;
-                        ang_[0] = UnityEngine.Random.Range(4, Game_StageInit.fldw * 2 - 3) * 10;
-                        ang_[1] = UnityEngine.Random.Range(4, Game_StageInit.fldh * 2 - 3) * 10;
-                        encvx = (ang_[0] - enx) / 40;
-                        encvy = (ang_[1] - eny) / 40;
+                        nums[0] = UnityEngine.Random.Range(4, Game_StageInit.fldw * 2 - 3) * 10;
+                        nums[1] = UnityEngine.Random.Range(4, Game_StageInit.fldh * 2 - 3) * 10;
+                        encvx = (nums[0] - enx) / 40;
+                        encvy = (nums[1] - eny) / 40;
                     }
                     break;
                 case 2:
