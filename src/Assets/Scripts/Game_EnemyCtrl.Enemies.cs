@@ -809,7 +809,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 4:
             case 5:
             case 6:
-                anic = ((int)ena[0]) - 4 + 10;
+                anic = (int)ena[0] - 4 + 10;
                 break;
             case 7:
                 anit = (anit + 1) % 10;
@@ -830,11 +830,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             case 20:
             case 21:
             case 22:
-                anic = ((int)ena[0]) - 8 + 15;
+                anic = (int)ena[0] - 8 + 15;
                 break;
             case 23:
             case 24:
-                anic = ((int)ena[0]) - 23;
+                anic = (int)ena[0] - 23;
                 break;
             case 25:
                 anit = (anit + 1) % 10;
@@ -854,7 +854,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             ena[1] = 0;
             ena[2] = UnityEngine.Random.Range(0, 19) * 5 + 90;
             if (Game_WarpJudge.stage != 8) {
-                UnityEngine.GameObject.Find("BGParent_Main").GetComponent<Game_AllyTalk>().StartTalk(15);
+                GameObject.Find("BGParent_Main").GetComponent<Game_AllyTalk>().StartTalk(15);
             }
         }
         envx = 0;
