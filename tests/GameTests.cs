@@ -123,6 +123,7 @@ public class GameTests : Play {
 		Tile(Here(), 1);
 		Assert.Contains("se_13", Run("frames 1", "show"));
 		Assert.Equal(7, Game_MyCtrl.mylife);
+		Assert.Equal(1, Game_MyCtrl.myilc);
 		Run("frames 20");
 		Assert.Equal(7, Game_MyCtrl.mylife);
 		Stage(0);

@@ -217,7 +217,6 @@ public class Game_SpHitBG : MonoBehaviour {
 									soundsc.sePlay(13, 0.75f);
 									Game_MyCtrl.mylife --;
 									warpsc.DrawGuage(0);
-									Game_MyCtrl.myilc ++;
 									Game_MyCtrl.myatn = 0;
 									Game_MyCtrl.myatt = 0;
 									if (Game_MyCtrl.mylife > 0) {
