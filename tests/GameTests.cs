@@ -77,6 +77,15 @@ public class GameTests : Play {
 		Assert.Equal(h - 1 - int.Parse(warp[1]), Game_StageInit.fldwp[0, 1]);
 		string chip = "BGChip_" + Mathf.FloorToInt(Game_MyCtrl.myy / 20) + "_" + Mathf.FloorToInt(Game_MyCtrl.myx / 20);
 		Assert.Equal("game_backg_" + Game_StageInit.fld[Here()], GameObject.Find(chip).GetComponent<SpriteRenderer>().sprite.name);
+		// a map of the full 128 by 128
+		var map = Resources.Load("Stages/f1_1");
+		string row = "\n0" + string.Concat(Enumerable.Repeat(",0,0,0", 128));
+		Resources.Add("Stages/f1_1", new TextAsset { text = "f1_1,128,128" + string.Concat(Enumerable.Repeat(row, 128)) });
+		try{
+			Stage(0);
+			Assert.Equal(128, Game_StageInit.fldh);
+			Assert.Contains(GameObject.Find("BGParent_Main").transform.Cast<Transform>(), t => t.name == "BGChip_127_127");
+		}finally{ Resources.Add("Stages/f1_1", map); }
 	}
 
 	[Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class BGParent : MonoBehaviour {
 	private int	bgw, bgh;
-	private GameObject[]	chipGO = new GameObject[128*128-1];
+	private GameObject[]	chipGO = new GameObject[128*128];
 
 	// Change Screen
 	public void ChangeScr(int w,int h){

@@ -3,8 +3,8 @@ using UnityEngine;
 public class Game_StageInit : MonoBehaviour {
 	public static int bgm;
 	public static int fldw, fldh, fldenc, fldwpc, obgm, nritemc;
-	public static int[] fld = new int[16383];
-	public static int[] fldhit = new int[16383];
+	public static int[] fld = new int[16384];
+	public static int[] fldhit = new int[16384];
 	public static int[,] flden = new int[100,3];
 	public static bool[] fldenf = new bool[100];
 	public static int[] fldaln = new int[100];
