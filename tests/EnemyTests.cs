@@ -230,12 +230,19 @@ public class EnemyTests : Play {
 	}
 
 	[Fact]
-	public void Boss6ChaseEndsWhenItStartsNextToThePlayer(){
+	public void Boss6WandersIn15DegreeStepsAndItsChaseEndsWhenItStartsNextToThePlayer(){
 		Stage(0);
 		Game_EnemyCtrl boss = Born(32, 0, 0);
 		Run("frames 1");
 		EndTalk();
 		float[] a = (float[])ena.GetValue(boss);
+		for(int i = 0; i < 10; i++){
+			a[1] = 0; a[2] = 1;
+			Run("frames 1");
+			Vector3 v = boss.GetCVec();
+			float deg = Mathf.Atan2(v.y, v.x) * 180 / Mathf.PI;
+			Assert.True(Mathf.Abs(deg / 15 - Mathf.Round(deg / 15)) < 0.01f, deg.ToString());
+		}
 		for(int i = 0; i < 20 && a[1] != 3; i++){
 			a[1] = 1; a[2] = 1;
 			boss.SetPos(new Vector3(Game_MyCtrl.myx, Game_MyCtrl.myy, 0));

@@ -213,7 +213,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 					if(ena[2] == 0){
 						ena[1] = 1;
 						ena[2] = (Random.Range(0, 12) * 30) + 30;
-						nums[0] = Random.Range(0, 24) * 15;
+						nums[0] = Random.Range(0, 24) * 15 / 180.0f * Mathf.PI;
 						nums[1] = (Random.Range(0, 14) * 0.25f) + 1.0f;
 						encvx = Mathf.Cos(nums[0]) * nums[1];
 						encvy = Mathf.Sin(nums[0]) * nums[1];
@@ -244,7 +244,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 						}
 					}
 					else if(ena[2] % 30 == 0){
-						nums[0] = Random.Range(0, 24) * 15;
+						nums[0] = Random.Range(0, 24) * 15 / 180.0f * Mathf.PI;
 						nums[1] = (Random.Range(0, 14) * 0.25f) + 1.0f;
 						encvx = Mathf.Cos(nums[0]) * nums[1];
 						encvy = Mathf.Sin(nums[0]) * nums[1];
